@@ -14,7 +14,7 @@ public class FlowComputing
     public ShortestPath ShortestPathSearch { get { return sp; } }
     public NegativeCycle NegativeCycleSearch { get { return nc; } }
     public SimpleCycle SimpleCycleSearch { get { return sc; } }
-    public Exception LastError { get { return e; } }
+    public Exception _e { get { return e; } }
 
     public FlowComputing(Network G)
     {
@@ -476,7 +476,7 @@ public class FlowComputing
             G.SetFlow(Network.FlowVariant.Summing, Network._xIndDef, xSum, ref G.Arcs2[i]);
             // Only arcs leaving a source vertex count toward the flow value. An arc from a source
             // carrying 3 units adds 3 to F.
-            F = F + (G.Vertices[G.Arcs2[i].i].src ? xSum : 0);
+            F = F + (G.Vertices[G.Arcs2[i].TailNode].src ? xSum : 0);
             xSum = 0;
         }
         if (!G.VerifyFlow(Network.FlowVariant.Summing, Network.FlowRoundingVariant.Round, Network._xIndDef, F))
@@ -506,7 +506,7 @@ public class FlowComputing
                 e = new Exception("ComposingAndUnitaryFlowSumming"); return false;
             }
             G.Arcs2[i].xSum = xSum;
-            F = F + (G.Vertices[G.Arcs2[i].i].src ? xSum : 0);
+            F = F + (G.Vertices[G.Arcs2[i].TailNode].src ? xSum : 0);
             xSum = 0;
         }
         if (!G.VerifyFlow(Network.FlowVariant.Summing, Network.FlowRoundingVariant.Round, Network._xIndDef, F))
@@ -538,7 +538,7 @@ public class FlowComputing
                 e = new Exception("ComposingAndUnitaryBlockFlowSumming"); return false;
             }
             G.Arcs2[i].xSum = xSum;
-            F = F + (G.Vertices[G.Arcs2[i].i].src ? xSum : 0);
+            F = F + (G.Vertices[G.Arcs2[i].TailNode].src ? xSum : 0);
             xSum = 0;
         }
         if (!G.VerifyFlow(Network.FlowVariant.Summing, Network.FlowRoundingVariant.Round, Network._xIndDef, F))
@@ -561,7 +561,7 @@ public class FlowComputing
             // 2.5 on that arc.
             val = (float)xSum / (float)n;
             G.SetFlow(Network.FlowVariant.Dividing, xRndVar, Network._xIndDef, val, ref G.Arcs2[i]);
-            F = F + (G.Vertices[G.Arcs2[i].i].src ? val : 0);
+            F = F + (G.Vertices[G.Arcs2[i].TailNode].src ? val : 0);
         }
         if (!G.VerifyFlow(Network.FlowVariant.Dividing, Network._xIndDef, F))
         { e = new Exception("FlowDividing"); return false; }
@@ -583,7 +583,7 @@ public class FlowComputing
             val = (float)xSum / (float)xCard;
             G.SetFlow(Network.FlowVariant.Summing, Network._xIndDef, xSum, ref G.Arcs2[i]);
             G.SetFlow(Network.FlowVariant.Dividing, xRndVar, Network._xIndDef, val, ref G.Arcs2[i]);
-            F = F + (G.Vertices[G.Arcs2[i].i].src ? val : 0);
+            F = F + (G.Vertices[G.Arcs2[i].TailNode].src ? val : 0);
             // The average is flagged as non-integer as soon as one arc carries a fractional value;
             // after that the flag is not checked again.
             if (xInt)
@@ -610,7 +610,7 @@ public class FlowComputing
             val = (float)xSum / (float)xCard;
             G.Arcs2[i].xSum = xSum;
             G.Arcs2[i].xDiv = val;
-            F = F + (G.Vertices[G.Arcs2[i].i].src ? val : 0);
+            F = F + (G.Vertices[G.Arcs2[i].TailNode].src ? val : 0);
             if (xInt)
                 if (val % 1 != 0) xInt = false;
             xSum = 0;
@@ -637,7 +637,7 @@ public class FlowComputing
             val = (float)xSum / (float)xCard;
             G.Arcs2[i].xSum = xSum;
             G.Arcs2[i].xDiv = val;
-            F = F + (G.Vertices[G.Arcs2[i].i].src ? val : 0);
+            F = F + (G.Vertices[G.Arcs2[i].TailNode].src ? val : 0);
             if (xInt)
                 if (val % 1 != 0) xInt = false;
             xSum = 0;

@@ -135,7 +135,7 @@ public partial class Network : ICloneable<Network>, ICloneable
                 }
             }
         }
-        public void AppendToString(string submethod, string[] subparameters)
+        public void AppendToString(string submethod, params string[] subparameters)
         {
             // Same table layout as the result log, but each row gets a wall-clock timestamp and
             // the stopwatch time since it started.

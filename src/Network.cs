@@ -203,21 +203,21 @@ public partial class Network : ICloneable<Network>, ICloneable
     /// <summary> Product of the set of values of flow robustness measures </summary>
     private int yProd;
     /// <summary> Optimal product in the scenarios of flow robustness measures </summary>
-    private object yProdOpt;
+    private dynamic yProdOpt;
     /// <summary> Product of the maximum values in the scenarios of flow robustness measures </summary>
-    public object[] yProdMax;
+    public dynamic[] yProdMax;
     /// <summary> Product of the minimum values in the scenarios of flow robustness measures </summary>
-    public object yProdMin;
+    public dynamic yProdMin;
     /// <summary> Product of the max values for a scenario in order to find maximum flow with minimal cost of flow robustness measures </summary>
-    private object yProdCMax;
+    private dynamic yProdCMax;
     /// <summary> Product of the maximum values in order to find maximum flow along a minimal cost in the set of flow robustness measures </summary>
-    private object yProdCMin;
+    private dynamic yProdCMin;
     /// <summary> Product of the average values of flow with minimal cost in the set of flow robustness measures </summary>
-    private object yProdCAvg;
+    private dynamic yProdCAvg;
     /// <summary> Product of the values of flow between 0 and 1 with minimal cost in the set of flow robustness measures </summary>
-    private object yProdC0_1;
+    private dynamic yProdC0_1;
     /// <summary> Temporary product of flow robustness measures </summary>
-    private object yProdTemp;
+    private dynamic yProdTemp;
     /// <summary> Index of the product optimal </summary>
     private FlowIndex xIndProdOpt;
     /// <summary> Index of the maximum products for scenario in flow robustness measures </summary>
@@ -412,14 +412,14 @@ public partial class Network : ICloneable<Network>, ICloneable
     public int _yC0_1 { get { return ZeroOneCostValue; } }
     public int _ySum { get { return ySum; } }
     public int _yProd { get { return yProd; } }
-    public object _yProdOpt { get { return yProdOpt; } set { yProdOpt = value; } }
-    public object[] _yProdMax { get { return yProdMax; } set { yProdMax = value; } }
-    public object _yProdMin { get { return yProdMin; } set {  yProdMin = value; } }
-    public object _yProdCMax { get { return yProdCMax; } set { yProdCMax = value; } }
-    public object _yProdCMin { get { return yProdCMin; } set { yProdCMin = value; } }
-    public object _yProdCAvg { get { return yProdCAvg; } set { yProdCAvg = value; } }
-    public object _yProdC0_1 { get { return yProdC0_1; } set { yProdC0_1 = value; } }
-    public object _yProdTemp { get { return yProdTemp; } }
+    public dynamic _yProdOpt { get { return yProdOpt; } set { yProdOpt = value; } }
+    public dynamic[] _yProdMax { get { return yProdMax; } set { yProdMax = value; } }
+    public dynamic _yProdMin { get { return yProdMin; } set {  yProdMin = value; } }
+    public dynamic _yProdCMax { get { return yProdCMax; } set { yProdCMax = value; } }
+    public dynamic _yProdCMin { get { return yProdCMin; } set { yProdCMin = value; } }
+    public dynamic _yProdCAvg { get { return yProdCAvg; } set { yProdCAvg = value; } }
+    public dynamic _yProdC0_1 { get { return yProdC0_1; } set { yProdC0_1 = value; } }
+    public dynamic _yProdTemp { get { return yProdTemp; } }
     /// <summary>
     /// defaultFlowIndex and hVarMut are declared in another part of this partial class.
     /// </summary>

@@ -7,7 +7,6 @@ using System.Linq.Expressions;
 
 public partial class RobustMinimalCostFlow
 {
-    private Network network;
 
     #region private methods
     #region single-step methods

@@ -6,7 +6,6 @@ public partial class RobustMinimalCostFlow
     /// <summary>
     /// RobustMinimalCostFlow efficiency evaluation of evolutionary algorithms
     /// </summary>
-    private Network network /* Network (graph) */;
 
     #region [Functions for comparing results of the product evaluation]
     /// <summary>
@@ -210,8 +209,7 @@ public partial class RobustMinimalCostFlow
         xCro = false;
         switch (xCroOperType)
         {
-            // None, and any value not listed here, returns false with no crossing done.
-            case FlowCrossingOperationType.None: return false;
+            // Any value not listed here returns false with no crossing done.
             case FlowCrossingOperationType.FlowHarmonizing: return FlowHarmonizingOperation(xIndTemp1, xIndTemp2, out xCro);
             case FlowCrossingOperationType.FlowComposing: return FlowComposingOperation(xIndTemp1, xIndTemp2, out xCro);
             case FlowCrossingOperationType.FlowCentering: return FlowCenteringOperation(xIndTemp1, xIndTemp2, out xCro);
@@ -271,8 +269,7 @@ public partial class RobustMinimalCostFlow
         xMut = false;
         switch (xMutOperType)
         {
-            // None, and any value not listed here, returns false with no mutation done.
-            case FlowMutatingOperationType.None: return false;
+            // Any value not listed here returns false with no mutation done.
             case FlowMutatingOperationType.LocalSearch: return LocalSearchOperation(xIndTemp, yVar, out xMut);
             case FlowMutatingOperationType.CostReducing: return CostReducingOperation(xIndTemp, out xMut);
             case FlowMutatingOperationType.FlowPerturbing: return FlowPerturbingOperation(xIndTemp, out xMut);

@@ -2,7 +2,6 @@ using System;
 
 public partial class RobustMinimalCostFlow
 {
-	private Network network;
 	#region Heuristic (incremental)
 	/// <summary>
 	/// Returns false only when no random subset could be drawn or no maximal product was found in

@@ -1,6 +1,5 @@
 public partial class RobustMinimalCostFlow
 {
-    private Network network;
 
     /// <summary>
     /// This procedure inserts a flow into the network in case the new partially minimal production is smaller 

@@ -24,7 +24,6 @@ public partial class RobustMinimalCostFlow
     public enum LocalSearchType { BestImprovement, FirstImprovement }
     #endregion
     #region Members
-    private Network network; // The reference to the original network with input data and with minimum cost flow values
     #endregion
     #region Get procedures
     // This is the main procedure that belongs to the corresponding menu command

@@ -1,8 +1,6 @@
 using System;
 using System.Windows.Forms;
 
-namespace RMCF
-{
     public partial class Network : ICloneable<Network>, System.ICloneable
     {
         #region Проверка потоков
@@ -423,4 +421,3 @@ namespace RMCF
 
         #endregion
     }
-}

@@ -1,9 +1,7 @@
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
-using static RMCF.Network;
+using static Network;
 
-namespace RMCF
-{
     // ROBUST MINIMAL COST FLOW
     public partial class RobustMinimalCostFlow
     {
@@ -155,4 +153,3 @@ namespace RMCF
             return true;
         }
     }
-}
