@@ -61,7 +61,7 @@ public class App
     private static bool wrToFile;
     private static bool wrToConsole;
 
-    private static Form1 f1;
+    internal static Form1 f1;
 
     private static string pB1BackColor;
     private static string pB1ForeColor;
@@ -265,7 +265,7 @@ public class App
         if (randValue < exValue) return randValue; else { randValue++; return randValue; }
     }
 
-    private static void ReadConfiguration()
+    internal static void ReadConfiguration()
     {
         string value = ""; value = ConfigurationManager.AppSettings["Version"];
         // Convert.ToDecimal uses the current culture, so the decimal separator in the config must

@@ -289,7 +289,7 @@ private bool IsCapacityConstraintRuleObeyed(FlowVariant xVar, FlowIndex xInd)
     /// <summary>
     /// Any variant other than the three approximated ones falls back to yAbsEx.
     /// </summary>
-    private object GetExactedSolution(SolutionVariant yVar)
+    private dynamic GetExactedSolution(SolutionVariant yVar)
     {
         switch (yVar)
         {

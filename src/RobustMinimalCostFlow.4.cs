@@ -11,8 +11,8 @@ public partial class RobustMinimalCostFlow
     /// <summary>
     /// RobustMinimalCostFlow BeFS for finding the maximal solution success in a given x (or y): Gx => Fy
     /// </summary>
-    public bool MinimalProductEvaluation(Network.FlowVariant xVar, Network.SolutionVariant yVar, out object[] yProdMax, out Network.FlowIndex[] xIndProdMax,
-        out object yProdMin, out Network.FlowIndex xIndProdMin)
+    public bool MinimalProductEvaluation(Network.FlowVariant xVar, Network.SolutionVariant yVar, out dynamic[] yProdMax, out Network.FlowIndex[] xIndProdMax,
+        out dynamic yProdMin, out Network.FlowIndex xIndProdMin)
     {
         // Entries whose evaluation fails keep their default values, so callers should read only
         // the indices that succeeded.
@@ -51,7 +51,7 @@ public partial class RobustMinimalCostFlow
     /// RobustMinimalCostFlow BeFS for finding the maximal solution success in a given x (or y): Gx => Fy
     /// </summary>
     private bool MinimalProductEvaluation(Network.FlowVariant xVarGet, Network.FlowVariant xVarSet, Network.FlowRoundingVariant xRndVarGet, Network.FlowIndex xIndSet, Network.SolutionVariant yVar,
-        out object[] yProdMax, out Network.FlowIndex[] xIndProdMax, out object yProdMin, out Network.FlowIndex xIndProdMin)
+        out dynamic[] yProdMax, out Network.FlowIndex[] xIndProdMax, out dynamic yProdMin, out Network.FlowIndex xIndProdMin)
     {
         // The winning flow is copied only after a successful evaluation; on failure nothing is
         // written into xIndSet.
@@ -63,7 +63,7 @@ public partial class RobustMinimalCostFlow
     /// <summary>
     /// RobustMinimalCostFlow BeFS for finding the maximal solution success in a given x (or y): Gx => Fy
     /// </summary>
-    private bool MinimalProductEvaluation(Network.FlowIndex[] xInda, Network.FlowIndex xIndDiffMin, Network.SolutionVariant yVar, out object yProdMin, out Network.FlowIndex xIndProdMin)
+    private bool MinimalProductEvaluation(Network.FlowIndex[] xInda, Network.FlowIndex xIndDiffMin, Network.SolutionVariant yVar, out dynamic yProdMin, out Network.FlowIndex xIndProdMin)
     {
         yProdMin = (yVar == Network.SolutionVariant.RelativeApproximated ? float.MaxValue : int.MaxValue);
         xIndProdMin = new Network.FlowIndex() { i = 0, j = -1 };
@@ -83,7 +83,7 @@ public partial class RobustMinimalCostFlow
     /// <summary>
     /// RobustMinimalCostFlow BeFS for finding the maximal solution success in a given x (or y): Gx => Fy
     /// </summary>
-    private bool SimilarProductEvaluation(Network.SolutionVariant yVar, object yProdMin, out float yQuotSim, out object yProdSim, out Network.FlowIndex xIndProdSim)
+    private bool SimilarProductEvaluation(Network.SolutionVariant yVar, dynamic yProdMin, out float yQuotSim, out dynamic yProdSim, out Network.FlowIndex xIndProdSim)
     {
         yQuotSim = 1f;
         yProdSim = (yVar == Network.SolutionVariant.RelativeApproximated ? float.MaxValue : int.MaxValue);
@@ -122,7 +122,7 @@ public partial class RobustMinimalCostFlow
     /// <summary>
     /// RobustMinimalCostFlow random selection of products to implement an crossing operator
     /// </summary>
-    private bool RandomSelection(Network.FlowIndex xIndDiffMin, Network.SolutionVariant yVar, out object yProdMax, out Network.FlowIndex xIndProdMax)
+    private bool RandomSelection(Network.FlowIndex xIndDiffMin, Network.SolutionVariant yVar, out dynamic yProdMax, out Network.FlowIndex xIndProdMax)
     {
         // The MinValue start is always replaced below, because this method always picks an index
         // and returns true.
@@ -142,7 +142,7 @@ public partial class RobustMinimalCostFlow
     /// <summary>
     /// RobustMinimalCostFlow tournament selection to implement an crossing operator
     /// </summary>
-    private bool TournamentSelection(Network.FlowIndex xIndDiffMin, Network.SolutionVariant yVar, out object yProdMin, out Network.FlowIndex xIndProdMin)
+    private bool TournamentSelection(Network.FlowIndex xIndDiffMin, Network.SolutionVariant yVar, out dynamic yProdMin, out Network.FlowIndex xIndProdMin)
     {
         yProdMin = (yVar == Network.SolutionVariant.RelativeApproximated ? float.MaxValue : int.MaxValue);
         xIndProdMin = new Network.FlowIndex() { i = 0, j = -1 };
