@@ -147,7 +147,7 @@ public class LayeredNetwork
                     // A backward residual arc is usable only while the base arc carries flow. Its
                     // capacity equals that flow.
                     if (FindLayeredVertexIndices(vnl.Index, out i_l1, out i_l2) == false && (u = G.GetFlow(xVar, xRndVar, xInd, G.Arcs2[aIn.Index])) > 0)
-                        if (G.FindArcIndex(vl.Index, vnl.Index, out j) == true)
+                        if (G.FindArcIndex(vnl.Index, vl.Index, out j) == true)
                         {
                             if (FindLayeredVertexIndex(vnl.Index, V_jTemp, out i_l2) == false)
                             {
@@ -195,6 +195,8 @@ public class LayeredNetwork
                         cardA_l -= s;
                         // Arc removal shifts positions in A_l, so IndexLabel is reset to match.
                         SetLayeredArcsIndex();
+                        // The arcs left into the new layer all end in the sink, now its only vertex.
+                        Array.ForEach(A_l, a_l => { if (a_l.HeadLabel1 == d_l + 1) a_l.HeadLabel2 = V_jTemp[0].IndexL2; });
                     }
                 }
             // The new layer is appended, and d_l becomes its index, which is the next layer to
@@ -321,9 +323,9 @@ public class LayeredNetwork
     private bool RemoveLayeredArcsEndWith(ref Network.Vertex[] V_j, out int mOut)
     {
         int mTemp = 0;
-        // Arcs are matched by head in the base network, so every arc into a dropped vertex goes.
-        // Each removal count is summed.
-        Array.ForEach(V_j, v_l => mTemp += App.ArrayRemoveAll(ref A_l, a_l => a_l.HeadNode == v_l.Index));
+        // Arcs are matched by their ends in the base network, so every arc into a dropped vertex
+        // goes, forward or backward. Each removal count is summed.
+        Array.ForEach(V_j, v_l => mTemp += App.ArrayRemoveAll(ref A_l, a_l => a_l.HeadNode == v_l.Index || a_l.TailNode == v_l.Index));
         mOut = mTemp;
         return mOut > 0;
     }

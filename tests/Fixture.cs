@@ -1,0 +1,31 @@
+using System;
+using System.IO;
+using System.Reflection;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Loads App.config as App.Main does and works in a fresh folder holding a copy of the sample.
+/// </summary>
+public abstract class Fixture
+{
+    protected const string Sample = "data/RMCF-F_2-s_2-v_4-a_4.dat";
+
+    protected Fixture()
+    {
+        App.ReadConfiguration();
+        string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+        Directory.CreateDirectory(Path.Combine(dir, "data"));
+        File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, Sample), Path.Combine(dir, Sample));
+        Environment.CurrentDirectory = dir;
+    }
+
+    // Stands for another App.config value.
+    protected static void SetSetting(string field, object value) =>
+        typeof(App).GetField(field, BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, value);
+
+    protected static Network ReadSample() => new Network(new CPLEXNetwork(Sample));
+
+    protected static Network.FlowIndex Index(int i) => new Network.FlowIndex { i = i, j = -1 };
+}
