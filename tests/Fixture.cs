@@ -8,17 +8,24 @@ using Xunit;
 /// <summary>
 /// Loads App.config as App.Main does and works in a fresh folder holding a copy of the sample.
 /// </summary>
-public abstract class Fixture
+public abstract class Fixture : IDisposable
 {
     protected const string Sample = "data/RMCF-F_2-s_2-v_4-a_4.dat";
+
+    private readonly string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
 
     protected Fixture()
     {
         App.ReadConfiguration();
-        string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
         Directory.CreateDirectory(Path.Combine(dir, "data"));
         File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, Sample), Path.Combine(dir, Sample));
         Environment.CurrentDirectory = dir;
+    }
+
+    public void Dispose()
+    {
+        Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;
+        Directory.Delete(dir, true);
     }
 
     // Stands for another App.config value.
