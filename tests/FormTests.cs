@@ -14,7 +14,7 @@ public class FormTests : Fixture
     private string WaitForCompute()
     {
         form.computeToolStripMenuItem.PerformClick();
-        for (int i = 0; i < 6000 && form.BW1.IsBusy || form.labelResult.Text.StartsWith("Comput") || form.labelResult.Text.StartsWith("Iter"); i++)
+        for (int i = 0; i < 6000 && (form.BW1.IsBusy || form.labelResult.Text.StartsWith("Comput") || form.labelResult.Text.StartsWith("Iter")); i++)
         {
             Application.DoEvents();
             Thread.Sleep(10);
