@@ -76,8 +76,7 @@ public class FlowTests : Fixture
     [Fact]
     public void MinimalCostFlowFailsWhenTheValueCannotBeSent()
     {
-        var cplex = new CPLEXNetwork(Sample);
-        Network G = new Network(cplex);
+        Network G = ReadSample();
         Assert.False(G.Computing.MinimalCostFlowFindingByFlowAugmenting(Network.FlowVariant.Default, Network.FlowRoundingVariant.Round, Def, 0, 5, out bool xAug));
         Assert.True(xAug);
         Assert.Equal(4, G._x);
