@@ -43,7 +43,8 @@ public class ResidualNetwork
         foreach (Network.Arc a in G.Arcs2)
         {
             int x = G.GetFlow(xVar, xRndVar, xInd, a), u = G.GetCapacity(xVar, xInd, a);
-            if (u - x > 0) A.Add(new ResidualArc(a, u - x, false));
+            // No flow may enter a source or leave a sink, so such arcs get no forward residual arc.
+            if (u - x > 0 && !G.Vertices[a.HeadNode].src && !G.Vertices[a.TailNode].sink) A.Add(new ResidualArc(a, u - x, false));
             if (x > 0) A.Add(new ResidualArc(a, x, true));
         }
         SetResidualArcs(A);

@@ -6,7 +6,7 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// Loads App.config as App.Main does and works in a fresh folder holding a copy of the sample.
+/// Loads App.config as App.Main does and works in a fresh folder holding a copy of the data files.
 /// </summary>
 public abstract class Fixture : IDisposable
 {
@@ -18,7 +18,8 @@ public abstract class Fixture : IDisposable
     {
         App.ReadConfiguration();
         Directory.CreateDirectory(Path.Combine(dir, "data"));
-        File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, Sample), Path.Combine(dir, Sample));
+        foreach (string path in Directory.GetFiles(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data")))
+            File.Copy(path, Path.Combine(dir, "data", Path.GetFileName(path)));
         Environment.CurrentDirectory = dir;
     }
 

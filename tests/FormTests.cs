@@ -42,6 +42,15 @@ public class FormTests : Fixture
         Assert.DoesNotContain("\t!", log);
     }
 
+    // A dense generated network: arcs into the source and out of the sink, which no flow may use.
+    [Fact]
+    public void ComputeOnADenseNetworkSendsNoFlowIntoTheSourceOrOutOfTheSink()
+    {
+        SetSetting("paths", new[] { "data/RMCF-F_2-s_2-v_4-a_7-rV_10.dat" });
+        Assert.Equal("TotalResult: True", WaitForCompute());
+        Assert.DoesNotContain("\t!", File.ReadAllText("data/RMCF-F_2-s_2-v_4-a_7-rV_10.log"));
+    }
+
     [Fact]
     public void ComputeOnAMissingFileShowsTheFailure()
     {
