@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Windows.Forms;
 using System.IO;
+using System.Globalization;
 
 /// <summary>
 /// Represent computation network for the CPLEX flow problems.
@@ -826,8 +827,9 @@ public class CPLEXNetwork
             read = false;
         }
 
-        // These steps run even when reading failed. They then work on whatever fields were left
-        // unset by the failed read.
+        // A failed read leaves the matrices unset, so nothing is computed from them.
+        if (!read)
+            return;
         SetMaximalCost();
         SetMinimalCost();
         SetAverageCost();
@@ -1367,8 +1369,8 @@ public class CPLEXNetwork
         return true;
     }
     /// <summary>
-    /// Float version for relaxed flows. The exact float comparisons mean rounding noise in the
-    /// solver's values makes the check fail.
+    /// Float version for relaxed flows. Each balance is rounded to 4 decimals, as in the
+    /// admissibility checks, so rounding noise in the solver's values does not fail it.
     /// </summary>
     private bool IsFlowFeasible(float[][] flow, int flowVal)
     {
@@ -1381,6 +1383,7 @@ public class CPLEXNetwork
                     return false;
                 sum += flow[i][j] - flow[j][i];
             }
+            sum = (float)Math.Round(sum, 4, MidpointRounding.AwayFromZero);
             if (i == 0)
             {
                 if (sum != flowVal)
@@ -2175,6 +2178,8 @@ public class CPLEXNetwork
                     lines[lineInd].IndexOf("]") - lines[lineInd].LastIndexOf("[") - 1).Split(new char[] { ',' });
                 for (int k = 0; k < scenariosNum; k++)
                     solutionOptG[k] = Convert.ToInt32(data[k].Trim());
+                // The checks compare against solutionOpt, so it holds the generalized optima.
+                solutionOpt = solutionOptG;
             }
             else
             {
@@ -2238,7 +2243,7 @@ public class CPLEXNetwork
                     data = lines[++lineInd].Substring(lines[lineInd].LastIndexOf("[") + 1,
                         lines[lineInd].IndexOf("]") - lines[lineInd].LastIndexOf("[") - 1).Split(new char[] { ',' });
                     for (int j = 0; j < verticesNum; j++)
-                        flowAbsR[k][j] = Convert.ToSingle(data[j].Trim().Replace(".", ","));
+                        flowAbsR[k][j] = Convert.ToSingle(data[j].Trim(), CultureInfo.InvariantCulture);
                 }
             }
             if (lines[++lineInd].Contains("CPLEX Error"))
@@ -2276,7 +2281,7 @@ public class CPLEXNetwork
                     data = lines[++lineInd].Substring(lines[lineInd].LastIndexOf("[") + 1,
                         lines[lineInd].IndexOf("]") - lines[lineInd].LastIndexOf("[") - 1).Split(new char[] { ',' });
                     for (int j = 0; j < verticesNum; j++)
-                        flowDevR[k][j] = Convert.ToSingle(data[j].Trim().Replace(".", ","));
+                        flowDevR[k][j] = Convert.ToSingle(data[j].Trim(), CultureInfo.InvariantCulture);
                 }
             }
             if (lines[++lineInd].Contains("CPLEX Error"))
@@ -2314,7 +2319,7 @@ public class CPLEXNetwork
                     data = lines[++lineInd].Substring(lines[lineInd].LastIndexOf("[") + 1,
                         lines[lineInd].IndexOf("]") - lines[lineInd].LastIndexOf("[") - 1).Split(new char[] { ',' });
                     for (int j = 0; j < verticesNum; j++)
-                        flowRelR[k][j] = Convert.ToSingle(data[j].Trim().Replace(".", ","));
+                        flowRelR[k][j] = Convert.ToSingle(data[j].Trim(), CultureInfo.InvariantCulture);
                 }
             }
             if (lines[++lineInd].Contains("CPLEX Error"))
@@ -2339,11 +2344,11 @@ public class CPLEXNetwork
 
             // A failed scalar becomes 0, and a failed time becomes an empty TimeSpan.
             solutionAbsX = !lines[++lineInd].Contains("CPLEX Error") ? Convert.ToInt32(lines[lineInd].Substring(lines[lineInd].IndexOf("=") + 2, lines[lineInd].IndexOf(";") - lines[lineInd].IndexOf("=") - 2)) : 0;
-            solutionAbsR = !lines[++lineInd].Contains("CPLEX Error") ? Convert.ToSingle(lines[lineInd].Substring(lines[lineInd].IndexOf("=") + 2, lines[lineInd].IndexOf(";") - lines[lineInd].IndexOf("=") - 2).Replace(".", ",")) : 0;
+            solutionAbsR = !lines[++lineInd].Contains("CPLEX Error") ? Convert.ToSingle(lines[lineInd].Substring(lines[lineInd].IndexOf("=") + 2, lines[lineInd].IndexOf(";") - lines[lineInd].IndexOf("=") - 2), CultureInfo.InvariantCulture) : 0;
             solutionDevX = !lines[++lineInd].Contains("CPLEX Error") ? Convert.ToInt32(lines[lineInd].Substring(lines[lineInd].IndexOf("=") + 2, lines[lineInd].IndexOf(";") - lines[lineInd].IndexOf("=") - 2)) : 0;
-            solutionDevR = !lines[++lineInd].Contains("CPLEX Error") ? Convert.ToSingle(lines[lineInd].Substring(lines[lineInd].IndexOf("=") + 2, lines[lineInd].IndexOf(";") - lines[lineInd].IndexOf("=") - 2).Replace(".", ",")) : 0;
-            solutionRelX = !lines[++lineInd].Contains("CPLEX Error") ? Convert.ToSingle(lines[lineInd].Substring(lines[lineInd].IndexOf("=") + 2, lines[lineInd].IndexOf(";") - lines[lineInd].IndexOf("=") - 2).Replace(".", ",")) : 0;
-            solutionRelR = !lines[++lineInd].Contains("CPLEX Error") ? Convert.ToSingle(lines[lineInd].Substring(lines[lineInd].IndexOf("=") + 2, lines[lineInd].IndexOf(";") - lines[lineInd].IndexOf("=") - 2).Replace(".", ",")) : 0;
+            solutionDevR = !lines[++lineInd].Contains("CPLEX Error") ? Convert.ToSingle(lines[lineInd].Substring(lines[lineInd].IndexOf("=") + 2, lines[lineInd].IndexOf(";") - lines[lineInd].IndexOf("=") - 2), CultureInfo.InvariantCulture) : 0;
+            solutionRelX = !lines[++lineInd].Contains("CPLEX Error") ? Convert.ToSingle(lines[lineInd].Substring(lines[lineInd].IndexOf("=") + 2, lines[lineInd].IndexOf(";") - lines[lineInd].IndexOf("=") - 2), CultureInfo.InvariantCulture) : 0;
+            solutionRelR = !lines[++lineInd].Contains("CPLEX Error") ? Convert.ToSingle(lines[lineInd].Substring(lines[lineInd].IndexOf("=") + 2, lines[lineInd].IndexOf(";") - lines[lineInd].IndexOf("=") - 2), CultureInfo.InvariantCulture) : 0;
             solutionMax = !lines[++lineInd].Contains("CPLEX Error") ? Convert.ToInt32(lines[lineInd].Substring(lines[lineInd].IndexOf("=") + 2, lines[lineInd].IndexOf(";") - lines[lineInd].IndexOf("=") - 2)) : 0;
             // Times are parsed as date-time text, and only the time of day is kept.
             timeAbsX = !lines[++lineInd].Contains("CPLEX Error") ? Convert.ToDateTime(lines[lineInd].Substring(lines[lineInd].IndexOf("=") + 2, lines[lineInd].IndexOf(";") - lines[lineInd].IndexOf("=") - 2)).TimeOfDay : new TimeSpan();

@@ -346,7 +346,7 @@ public class FlowComputing
                         // blocks of this size were accepted, the scan restarts at 0 with blocks
                         // half as large. For maxF = 8 the block sizes go 4, 2, and the loop stops
                         // once m reaches 1.
-                        if ((b0 + m) >= mm || k >= maxF / (2 * m))
+                        if ((b0 + m) > mm || k >= maxF / (2 * m))
                         {
                             b0 = 0; m /= 2; k = 0;
                         }
@@ -446,11 +446,12 @@ public class FlowComputing
     public bool TemporaryFlowDecomposing(Network.FlowIndex xIndTemp, int F)
     {
         // Decomposition is passed on to the unitary flows even when it stopped early without an
-        // error set.
-        if (FlowDecomposing(Network.FlowVariant.Temporary, Network.FlowRoundingVariant.Round, xIndTemp, F) || (e == null))
+        // error set, but only one into all F unit flows succeeds.
+        bool xDcmp;
+        if ((xDcmp = FlowDecomposing(Network.FlowVariant.Temporary, Network.FlowRoundingVariant.Round, xIndTemp, F)) || (e == null))
         {
             G.GetDecomposingFlow_SetUnitaryFlow(xIndTemp);
-            return (e == null);
+            return xDcmp;
         }
         else
             return false;

@@ -156,14 +156,13 @@ public partial class Network : ICloneable<Network>, ICloneable
         }
         /// <summary>
         /// Appends to the debug file and then clears the builder, so debug lines build up across
-        /// runs. If the path has no ".dat", Replace leaves it unchanged and the output is written
-        /// into the data file itself.
+        /// runs. The data file's extension is replaced, whatever it is, so the data stay as they are.
         /// </summary>
-        public void AppendToFile() { System.IO.File.AppendAllText(path.Replace(".dat", ".log.debug"), this.debugBuilder.ToString()); this.debugBuilder.Clear(); }
+        public void AppendToFile() { System.IO.File.AppendAllText(System.IO.Path.ChangeExtension(path, ".log.debug"), this.debugBuilder.ToString()); this.debugBuilder.Clear(); }
         /// <summary>
         /// Overwrites the log file each time, unlike the debug file.
         /// </summary>
-        public void WriteToFile  () { System.IO.File.WriteAllText (path.Replace(".dat", ".log"      ), this.log.ToString()); this.log.Clear(); }
+        public void WriteToFile  () { System.IO.File.WriteAllText (System.IO.Path.ChangeExtension(path, ".log"      ), this.log.ToString()); this.log.Clear(); }
 
         public void WriteToConsole() => Console.WriteLine(this.log.ToString());
         /// <summary>
@@ -190,11 +189,10 @@ public partial class Network : ICloneable<Network>, ICloneable
                     Console.Write(i == 0 ? "" + GetFlowVariant(xVar) + " = [[" : "\t    [");
                     for (int j = 0; j < this.cardV; j++)
                     {
-                        // Formatted as "n2", then "," is replaced by "." so the output does not
-                        // depend on the culture. With a culture that uses "," for thousands, this
-                        // also turns the group separator into ".". The extra 3 in the width leaves
-                        // room for the decimal part.
-                        if (X != null) Console.Write((X[i][j]).ToString("n2").Replace(",", ".").PadLeft(this.cellWidth + 3));
+                        // Formatted as "F2" in the invariant culture, so the output does not
+                        // depend on the culture. The extra 3 in the width leaves room for the
+                        // decimal part.
+                        if (X != null) Console.Write((X[i][j]).ToString("F2", System.Globalization.CultureInfo.InvariantCulture).PadLeft(this.cellWidth + 3));
                         else if (x != null) Console.Write(x[i][j].ToString().PadLeft(this.cellWidth));
                         Console.Write(j == this.cardV - 1 ? "" : ", ");
                     }

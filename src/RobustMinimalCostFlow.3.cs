@@ -421,13 +421,13 @@ public partial class RobustMinimalCostFlow
             return false;
 
         populationCostReducingAdded = network._cardX != 0;
-        currVInd = network._cardX - 1;
+        currVInd = network._cardX;
         while (populationCostReducingAdded)
         {
             populationCostReducingAdded = false;
             prevVInd = network._cardX;
-            // Start of the last round's additions. On the first round currVInd is _cardX - 1, so
-            // the start is 1 and index 0 is never expanded.
+            // Start of the last round's additions. On the first round currVInd is _cardX, so
+            // the start is 0 and every inserted flow is expanded.
             lstMutIdx = network._cardX - currVInd;
             currVInd = 0;
             for (Int32 _vInd = lstMutIdx; _vInd < prevVInd; _vInd++)
@@ -484,7 +484,7 @@ public partial class RobustMinimalCostFlow
             return false;
 
         populationCostReducingAdded = network._cardX != 0;
-        currVInd = network._cardX - 1;
+        currVInd = network._cardX;
         while (populationCostReducingAdded)
         {
             populationCostReducingAdded = false;
@@ -542,7 +542,7 @@ public partial class RobustMinimalCostFlow
             return false;
 
         populationCostReducingAdded = network._cardX != 0;
-        currVInd = network._cardX - 1;
+        currVInd = network._cardX;
         while (populationCostReducingAdded)
         {
             populationCostReducingAdded = false;

@@ -879,6 +879,10 @@ public class ShortestPath
 		// Ist die Distanz zu einem Knoten in |V| - 1 Iterationen nicht konsolidiert?
 		while (Q.Count > 0)
 		{
+			// Für Notation siehe Tarjan-Abschnitt
+			foreach (Network.Vertex vertex in Q)
+				vertex.Label.temp = vertex.Label.dist;
+
 			// Warteschlange leeren und Knoten im Grafen implementieren
 			Q.Clear();
 

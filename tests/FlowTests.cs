@@ -1,4 +1,5 @@
 using System;
+using System.Reflection;
 using Xunit;
 
 public class FlowTests : Fixture
@@ -114,5 +115,31 @@ public class FlowTests : Fixture
         // Two equal flows leave no cycle to harmonize along.
         Assert.False(G.Computing.TemporaryFlowHarmonizing(Network.FlowVariant.Crossing, Network.FlowRoundingVariant.Round, Def, Index(1), Index(1), 2));
         Assert.Null(G.Computing._e);
+    }
+
+    // The queue-based Bellman-Ford also searches paths in the network itself, which decomposing
+    // walks.
+    [Fact]
+    public void DecomposingSplitsTheFlowIntoUnitPaths()
+    {
+        SetSetting("shPathAlg", ShortestPath.Algorithm.BellmanFord_HS);
+        Network G = ReadSample();
+        SetFlow(G, Network.FlowVariant.Temporary, Index(0), 1, 1, 1, 1);
+        Assert.True(G.Computing.TemporaryFlowDecomposing(Index(0), 2));
+        int[] Unit(int f) => GetFlow(G, Network.FlowVariant.Unitary, new Network.FlowIndex { i = 0, j = f });
+        Assert.Equal(new[] { 1, 1, 1, 1 }, Array.ConvertAll(G.Arcs2, a => Unit(0)[a.Index] + Unit(1)[a.Index]));
+    }
+
+    // With one scenario and no cost flows the population starts from one flow, which has to be
+    // perturbed too.
+    [Fact]
+    public void MutatingInitializationExpandsEveryInsertedFlow()
+    {
+        foreach (string field in new[] { "xCMax", "xCMin", "xCAvg", "xC0_1" }) SetSetting(field, null);
+        Network G = new Network(new CPLEXNetwork("data/RMCF-F_2-s_1-v_4-a_4.dat"));
+        typeof(RobustMinimalCostFlow).GetMethod("FlowMutatingInitialization", BindingFlags.NonPublic | BindingFlags.Instance)
+            .Invoke(new RobustMinimalCostFlow(G), new object[] { RobustMinimalCostFlow.FlowMutatingInitializationType.FlowPerturbing, Network.SolutionVariant.AbsoluteApproximated });
+        Assert.Equal(2, G._cardX);
+        Assert.Equal(new[] { 0, 2, 0, 2 }, GetFlow(G, Network.FlowVariant.Temporary, Index(1)));
     }
 }

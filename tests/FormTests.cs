@@ -1,6 +1,8 @@
 using System;
 using System.Drawing;
+using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using Xunit;
@@ -42,6 +44,17 @@ public class FormTests : Fixture
         Assert.DoesNotContain("\t!", log);
     }
 
+    // The log takes the data file's place only in its extension.
+    [Fact]
+    public void ComputeKeepsADataFileWithAnotherExtension()
+    {
+        File.Copy(Sample, "data/RMCF-F_2-s_2-v_4-a_4.txt");
+        SetSetting("paths", new[] { "data/RMCF-F_2-s_2-v_4-a_4.txt" });
+        Assert.Equal("TotalResult: True", WaitForCompute());
+        Assert.Equal(File.ReadAllText(Sample), File.ReadAllText("data/RMCF-F_2-s_2-v_4-a_4.txt"));
+        Assert.True(File.Exists("data/RMCF-F_2-s_2-v_4-a_4.log"));
+    }
+
     // A dense generated network: arcs into the source and out of the sink, which no flow may use.
     [Fact]
     public void ComputeOnADenseNetworkSendsNoFlowIntoTheSourceOrOutOfTheSink()
@@ -55,8 +68,9 @@ public class FormTests : Fixture
     public void ComputeOnAMissingFileShowsTheFailure()
     {
         SetSetting("paths", new[] { "data/RMCF-F_2-s_2-v_9-a_4.dat" });
-        Assert.StartsWith("Failed: ", WaitForCompute());
-        App.ReadConfiguration();
+        Assert.Equal("TotalResult: False", WaitForCompute());
+        form.checkToolStripMenuItem.PerformClick();
+        Assert.Equal("data/RMCF-F_2-s_2-v_9-a_4.dat: False", form.labelResult.Text.Trim());
     }
 
     [Fact]
@@ -79,6 +93,31 @@ public class FormTests : Fixture
     {
         form.checkToolStripMenuItem.PerformClick();
         Assert.Equal(Sample + ": True", form.labelResult.Text.Trim());
+
+        // The solver writes a decimal point, whatever the culture.
+        CultureInfo culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+        try
+        {
+            form.checkToolStripMenuItem.PerformClick();
+            Assert.Equal(Sample + ": True", form.labelResult.Text.Trim());
+        }
+        finally { CultureInfo.CurrentCulture = culture; }
+    }
+
+    // A generalized file holds the capacities of every scenario before the minimal ones, and
+    // its scenario optima in SolutionOptG.
+    [Fact]
+    public void CheckAnswersForAGeneralizedFile()
+    {
+        string[] lines = File.ReadAllLines(Sample);
+        string[] capacity = lines.Skip(5).Take(4).ToArray();
+        const string path = "data/RMCF-F_2-s_2-v_4-a_4-G.dat";
+        File.WriteAllLines(path, lines.Take(5).Concat(capacity).Concat(capacity).Concat(lines.Skip(5)));
+        SetSetting("paths", new[] { path });
+        SetSetting("pVar", CPLEXNetwork.ProblemVariant.GeneralizedRobustMinimalCostFlow);
+        form.checkToolStripMenuItem.PerformClick();
+        Assert.Equal(path + ": True", form.labelResult.Text.Trim());
     }
 
     [Fact]
