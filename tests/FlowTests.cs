@@ -53,6 +53,17 @@ public class FlowTests : Fixture
         }
     }
 
+    // Whichever of a-b and a-d the first phase uses, the sink shares its layer with the dead end
+    // e, and a first phase over a-b leaves the second to take that unit back.
+    [Fact]
+    public void LayeredNetworkSaturatesWhereFlowHasToBeTakenBack()
+    {
+        SetSetting("maxFlowAlg", MaximalFlow.Algorithm.LayeredNetwork);
+        Network G = new Network(new CPLEXNetwork("data/RMCF-F_2-s_1-v_7-a_8.dat"));
+        Assert.True(Network.SetMaximalFlow(ref G));
+        Assert.Equal(2, G._xMax);
+    }
+
     [Theory]
     [InlineData(MinimalCostFlow.Algorithm.FlowAugmenting)]
     [InlineData(MinimalCostFlow.Algorithm.CostReducing)]
