@@ -111,7 +111,7 @@ public class App
 
     public static int? XCAvg => xCAvg;
 
-    public static int? ZeroOneCostFlow => xC0_1;
+    public static int? XC0_1 => xC0_1;
 
     public static MaximalFlow.Algorithm MaxFlowAlg => maxFlowAlg;
 

@@ -465,19 +465,19 @@ public class FlowComputing
         int xSum = 0;
         for (int i = 0; i < G._cardA; i++)
         {
-            uMin = G.GetMinimalCapacity(G.Arcs2[i]);
+            uMin = G.GetMinimalCapacity(G.Arcs[i]);
             for (int j = 0; j < xCard; j++)
-                xSum += G.GetFlow(xVara[j], xRndVar, xInda[j], G.Arcs2[i]);
+                xSum += G.GetFlow(xVara[j], xRndVar, xInda[j], G.Arcs[i]);
             // The summed flow on an arc must lie between 0 and the smallest capacity reported for
             // that arc. Otherwise the sum is rejected before it is stored.
             if (xSum < 0 || xSum > uMin)
             {
                 e = new Exception("FlowSumming"); return false;
             }
-            G.SetFlow(Network.FlowVariant.Summing, Network._xIndDef, xSum, ref G.Arcs2[i]);
+            G.SetFlow(Network.FlowVariant.Summing, Network._xIndDef, xSum, ref G.Arcs[i]);
             // Only arcs leaving a source vertex count toward the flow value. An arc from a source
             // carrying 3 units adds 3 to F.
-            F = F + (G.Vertices[G.Arcs2[i].TailNode].src ? xSum : 0);
+            F = F + (G.Vertices[G.Arcs[i].TailNode].src ? xSum : 0);
             xSum = 0;
         }
         if (!G.VerifyFlow(Network.FlowVariant.Summing, Network.FlowRoundingVariant.Round, Network._xIndDef, F))
@@ -493,21 +493,21 @@ public class FlowComputing
         int xSum = 0;
         for (int i = 0; i < G._cardA; i++)
         {
-            uMin = G.Arcs2[i].uMin;
+            uMin = G.Arcs[i].uMin;
             // The sum starts from the composing flow already built, so each call tests whether
             // adding the unit flows keeps every arc within capacity.
-            xSum = G.Arcs2[i].xComp;
+            xSum = G.Arcs[i].xComp;
             // A negative row or column index means that unit flow takes no part in the sum.
             if (xIndUnit1.i >= 0 && xIndUnit1.j >= 0)
-                xSum += G.Arcs2[i].xUnit[xIndUnit1.i][xIndUnit1.j];
+                xSum += G.Arcs[i].xUnit[xIndUnit1.i][xIndUnit1.j];
             if (xIndUnit2.i >= 0 && xIndUnit2.j >= 0)
-                xSum += G.Arcs2[i].xUnit[xIndUnit2.i][xIndUnit2.j];
+                xSum += G.Arcs[i].xUnit[xIndUnit2.i][xIndUnit2.j];
             if (xSum < 0 || xSum > uMin)
             {
                 e = new Exception("ComposingAndUnitaryFlowSumming"); return false;
             }
-            G.Arcs2[i].xSum = xSum;
-            F = F + (G.Vertices[G.Arcs2[i].TailNode].src ? xSum : 0);
+            G.Arcs[i].xSum = xSum;
+            F = F + (G.Vertices[G.Arcs[i].TailNode].src ? xSum : 0);
             xSum = 0;
         }
         if (!G.VerifyFlow(Network.FlowVariant.Summing, Network.FlowRoundingVariant.Round, Network._xIndDef, F))
@@ -523,23 +523,23 @@ public class FlowComputing
         int xSum = 0;
         for (int i = 0; i < G._cardA; i++)
         {
-            uMin = G.Arcs2[i].uMin;
-            xSum = G.Arcs2[i].xComp;
+            uMin = G.Arcs[i].uMin;
+            xSum = G.Arcs[i].xComp;
             for (int j = 0; j < n; j++)
             {
                 // The n unit flows are taken from positions f0 to f0 + n - 1 of the shuffled index
                 // arrays. A negative entry in an array is skipped.
                 if (xIndUnit1.i >= 0 && fa1[f0 + j] >= 0)
-                    xSum += G.Arcs2[i].xUnit[xIndUnit1.i][fa1[f0 + j]];
+                    xSum += G.Arcs[i].xUnit[xIndUnit1.i][fa1[f0 + j]];
                 if (xIndUnit2.i >= 0 && fa2[f0 + j] >= 0)
-                    xSum += G.Arcs2[i].xUnit[xIndUnit2.i][fa2[f0 + j]];
+                    xSum += G.Arcs[i].xUnit[xIndUnit2.i][fa2[f0 + j]];
             }
             if (xSum < 0 || xSum > uMin)
             {
                 e = new Exception("ComposingAndUnitaryBlockFlowSumming"); return false;
             }
-            G.Arcs2[i].xSum = xSum;
-            F = F + (G.Vertices[G.Arcs2[i].TailNode].src ? xSum : 0);
+            G.Arcs[i].xSum = xSum;
+            F = F + (G.Vertices[G.Arcs[i].TailNode].src ? xSum : 0);
             xSum = 0;
         }
         if (!G.VerifyFlow(Network.FlowVariant.Summing, Network.FlowRoundingVariant.Round, Network._xIndDef, F))
@@ -557,12 +557,12 @@ public class FlowComputing
         float val = 0;
         for (int i = 0; i < G._cardA; i++)
         {
-            xSum = G.GetFlow(xVar, xRndVar, xInd, G.Arcs2[i]);
+            xSum = G.GetFlow(xVar, xRndVar, xInd, G.Arcs[i]);
             // The arc flow is split into n parts as a float. For example, 5 units with n = 2 give
             // 2.5 on that arc.
             val = (float)xSum / (float)n;
-            G.SetFlow(Network.FlowVariant.Dividing, xRndVar, Network._xIndDef, val, ref G.Arcs2[i]);
-            F = F + (G.Vertices[G.Arcs2[i].TailNode].src ? val : 0);
+            G.SetFlow(Network.FlowVariant.Dividing, xRndVar, Network._xIndDef, val, ref G.Arcs[i]);
+            F = F + (G.Vertices[G.Arcs[i].TailNode].src ? val : 0);
         }
         if (!G.VerifyFlow(Network.FlowVariant.Dividing, Network._xIndDef, F))
         { e = new Exception("FlowDividing"); return false; }
@@ -580,11 +580,11 @@ public class FlowComputing
         for (int i = 0; i < G._cardA; i++)
         {
             for (int j = 0; j < xCard; j++)
-                xSum += G.GetFlow(xVar, xRndVar, xInda[j], G.Arcs2[i]);
+                xSum += G.GetFlow(xVar, xRndVar, xInda[j], G.Arcs[i]);
             val = (float)xSum / (float)xCard;
-            G.SetFlow(Network.FlowVariant.Summing, Network._xIndDef, xSum, ref G.Arcs2[i]);
-            G.SetFlow(Network.FlowVariant.Dividing, xRndVar, Network._xIndDef, val, ref G.Arcs2[i]);
-            F = F + (G.Vertices[G.Arcs2[i].TailNode].src ? val : 0);
+            G.SetFlow(Network.FlowVariant.Summing, Network._xIndDef, xSum, ref G.Arcs[i]);
+            G.SetFlow(Network.FlowVariant.Dividing, xRndVar, Network._xIndDef, val, ref G.Arcs[i]);
+            F = F + (G.Vertices[G.Arcs[i].TailNode].src ? val : 0);
             // The average is flagged as non-integer as soon as one arc carries a fractional value;
             // after that the flag is not checked again.
             if (xInt)
@@ -607,11 +607,11 @@ public class FlowComputing
         for (int i = 0; i < G._cardA; i++)
         {
             for (int j = 0; j < xCard; j++)
-                xSum += G.Arcs2[i].xOpt[j];
+                xSum += G.Arcs[i].xOpt[j];
             val = (float)xSum / (float)xCard;
-            G.Arcs2[i].xSum = xSum;
-            G.Arcs2[i].xDiv = val;
-            F = F + (G.Vertices[G.Arcs2[i].TailNode].src ? val : 0);
+            G.Arcs[i].xSum = xSum;
+            G.Arcs[i].xDiv = val;
+            F = F + (G.Vertices[G.Arcs[i].TailNode].src ? val : 0);
             if (xInt)
                 if (val % 1 != 0) xInt = false;
             xSum = 0;
@@ -632,13 +632,13 @@ public class FlowComputing
         for (int i = 0; i < G._cardA; i++)
         {
             if (xIndTemp1.i >= 0)
-                xSum += G.Arcs2[i].xTemp[xIndTemp1.i];
+                xSum += G.Arcs[i].xTemp[xIndTemp1.i];
             if (xIndTemp2.i >= 0)
-                xSum += G.Arcs2[i].xTemp[xIndTemp2.i];
+                xSum += G.Arcs[i].xTemp[xIndTemp2.i];
             val = (float)xSum / (float)xCard;
-            G.Arcs2[i].xSum = xSum;
-            G.Arcs2[i].xDiv = val;
-            F = F + (G.Vertices[G.Arcs2[i].TailNode].src ? val : 0);
+            G.Arcs[i].xSum = xSum;
+            G.Arcs[i].xDiv = val;
+            F = F + (G.Vertices[G.Arcs[i].TailNode].src ? val : 0);
             if (xInt)
                 if (val % 1 != 0) xInt = false;
             xSum = 0;
@@ -810,7 +810,7 @@ public class FlowComputing
         G.MaxFlow.SetFlowValue(xVar, xRndVar, xInd);
         // Augmenting runs until the value stored in G reaches F, or until no path is left. xAug
         // records whether any path was added.
-        while (G._x != F && FlowAugmenting(xVar, xRndVar, xInd, ref G.DefaultFlow, F))
+        while (G._x != F && FlowAugmenting(xVar, xRndVar, xInd, ref G.x, F))
             xAug = true;
         return (G._x == F && e == null);
     }
@@ -819,7 +819,7 @@ public class FlowComputing
     {
         xAug = false;
         G.MaxFlow.SetFlowValue(xVar, xRndVar, xInd);
-        while (G._x != F && MinimalCostFlowAugmenting(xVar, xRndVar, xInd, s, ref G.DefaultFlow, F))
+        while (G._x != F && MinimalCostFlowAugmenting(xVar, xRndVar, xInd, s, ref G.x, F))
             xAug = true;
         return (G._x == F && e == null);
     }

@@ -103,7 +103,7 @@ public class LayeredNetwork
                     // A forward residual arc is used only when its head is in no layer yet and it
                     // has spare capacity. Spare capacity is uMin minus the current flow, for
                     // example 7 - 4 = 3.
-                    if (FindLayeredVertexIndices(vnl.Index, out i_l1, out i_l2) == false && (u = G.Arcs2[aOut.Index].uMin - G.GetFlow(xVar, xRndVar, xInd, G.Arcs2[aOut.Index])) > 0)
+                    if (FindLayeredVertexIndices(vnl.Index, out i_l1, out i_l2) == false && (u = G.Arcs[aOut.Index].uMin - G.GetFlow(xVar, xRndVar, xInd, G.Arcs[aOut.Index])) > 0)
                         if (G.FindArcIndex(vl.Index, vnl.Index, out j) == true)
                         {
                             if (FindLayeredVertexIndex(vnl.Index, V_jTemp, out i_l2) == false)
@@ -127,7 +127,7 @@ public class LayeredNetwork
                             // network at most once.
                             if (FindLayeredArcIndex(j, out k) == false)
                             {
-                                ResizeLayeredArcs(p = A_l.Length, G.Arcs2[j]);
+                                ResizeLayeredArcs(p = A_l.Length, G.Arcs[j]);
                                 A_l[p].TailLabel1 = vl.IndexL1;
                                 A_l[p].TailLabel2 = vl.IndexL2;
                                 A_l[p].HeadLabel1 = vnl.IndexL1;
@@ -146,7 +146,7 @@ public class LayeredNetwork
 
                     // A backward residual arc is usable only while the base arc carries flow. Its
                     // capacity equals that flow.
-                    if (FindLayeredVertexIndices(vnl.Index, out i_l1, out i_l2) == false && (u = G.GetFlow(xVar, xRndVar, xInd, G.Arcs2[aIn.Index])) > 0)
+                    if (FindLayeredVertexIndices(vnl.Index, out i_l1, out i_l2) == false && (u = G.GetFlow(xVar, xRndVar, xInd, G.Arcs[aIn.Index])) > 0)
                         if (G.FindArcIndex(vnl.Index, vl.Index, out j) == true)
                         {
                             if (FindLayeredVertexIndex(vnl.Index, V_jTemp, out i_l2) == false)
@@ -164,7 +164,7 @@ public class LayeredNetwork
 
                             if (FindLayeredArcIndex(j, out k) == false)
                             {
-                                ResizeLayeredArcs(p = A_l.Length, G.Arcs2[j]);
+                                ResizeLayeredArcs(p = A_l.Length, G.Arcs[j]);
                                 A_l[p].TailLabel1 = vl.IndexL1;
                                 A_l[p].TailLabel2 = vl.IndexL2;
                                 A_l[p].HeadLabel1 = vnl.IndexL1;

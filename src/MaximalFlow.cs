@@ -120,8 +120,8 @@ public class MaximalFlow
         int f = Math.Min(a.uMin, forward ? v.Balance : w.Balance);
         if (a.del || f <= 0) return;
         // A layered arc against its network arc cancels flow.
-        if (a.TailNode == v.Index) G.AddFlow(xVar, xInd, f, ref G.Arcs2[a.Index]);
-        else G.RemoveFlow(xVar, xInd, f, ref G.Arcs2[a.Index]);
+        if (a.TailNode == v.Index) G.AddFlow(xVar, xInd, f, ref G.Arcs[a.Index]);
+        else G.RemoveFlow(xVar, xInd, f, ref G.Arcs[a.Index]);
         a.uMin -= f;
         v.p_out -= f; w.PredecessorIn -= f;
         if (forward) { v.Balance -= f; w.Balance += f; }

@@ -25,12 +25,12 @@ public partial class Network : ICloneable<Network>, ICloneable {
     public int uMin;      // Minimum Arc Capacity     (Array Index:  "u", Row Index: Reference Index,        Column Index:  Arc Index)
 
     // Data Array: Cost
-    public int[] Capacities;     // Arc Cost                 (Array Index:  Scenario Array, Row Index: Reference Index,        Column Index:  Arc Index)
+    public int[] Costs;     // Arc Cost                 (Array Index:  Scenario Array, Row Index: Reference Index,        Column Index:  Arc Index)
     public int[] cNeg;    // Arc Cost (Negative)      (Array Index:  Scenario Array, Row Index: Reference Index,        Column Index:  Arc Index)
     public int cMax;      // Arc Cost (Maximal)       (Array Index:  "c", Row Index: Reference Index,        Column Index:  Arc Index)
     public int cMin;      // Arc Cost (Minimal)       (Array Index:  "c", Row Index: Reference Index,        Column Index:  Arc Index)
-    public int AverageCost2;     // Arc Cost (Average)       (Array Index:  "c", Row Index: Reference Index,        Column Index:  Arc Index)
-    public int ZeroOneCost2;     // Arc Cost (Zero One)      (Array Index:  "c", Row Index: Reference Index,        Column Index:  Arc Index)
+    public int cAvg;     // Arc Cost (Average)       (Array Index:  "c", Row Index: Reference Index,        Column Index:  Arc Index)
+    public int c0_1;     // Arc Cost (Zero One)      (Array Index:  "c", Row Index: Reference Index,        Column Index:  Arc Index)
 
     // Data Array: Flow
     public int Flow;                     // Arc Flow                 (Row Index:    Vertex Index,    Column Index:     Arc Index)
@@ -71,7 +71,7 @@ public partial class Network : ICloneable<Network>, ICloneable {
     public bool del;      // Deleted Directive
 
     /// <summary>
-    /// The copy shares every array (UpperBounds, Capacities, cNeg, xOpt, xTemp,
+    /// The copy shares every array (UpperBounds, Costs, cNeg, xOpt, xTemp,
     /// TemporaryMutatingFlow, xUnit, DecomposingFlow) with the source. Writing an element through
     /// either arc changes both, and only the scalar fields are independent.
     /// </summary>
@@ -91,13 +91,13 @@ public partial class Network : ICloneable<Network>, ICloneable {
       UpperBounds = a.UpperBounds;
       uMin    = a.uMin;
 
-      Capacities  = a.Capacities;
+      Costs  = a.Costs;
       cNeg    = a.cNeg;
 
       cMax    = a.cMax;
       cMin    = a.cMin;
-      AverageCost2 = a.AverageCost2;
-      ZeroOneCost2 = a.ZeroOneCost2;
+      cAvg = a.cAvg;
+      c0_1 = a.c0_1;
 
       Flow                  = a.Flow;
       FloatFlow             = a.FloatFlow;
@@ -153,15 +153,15 @@ public partial class Network : ICloneable<Network>, ICloneable {
       this.UpperBounds = U == null ? null : new int[cardS];
       this.uMin     = uMin;
 
-      this.Capacities  = new int[cardS];
+      this.Costs  = new int[cardS];
       this.cNeg     = new int[cardS];
 
       // Each aggregate cost is read from a matrix indexed by tail and head. A null matrix leaves
       // the value at 0 instead of failing.
       this.cMax     = CMax   == null ? 0 : CMax[i][j];
       this.cMin     = CMin   == null ? 0 : CMin[i][j];
-      this.AverageCost2 = CAvg == null ? 0 : CAvg[i][j];
-      this.ZeroOneCost2 = C0_1 == null ? 0 : C0_1[i][j];
+      this.cAvg = CAvg == null ? 0 : CAvg[i][j];
+      this.c0_1 = C0_1 == null ? 0 : C0_1[i][j];
 
       this.Flow                 = 0;
       this.FloatFlow            = 0;
@@ -209,7 +209,7 @@ public partial class Network : ICloneable<Network>, ICloneable {
         // for that case.
         if (U != null) this.UpperBounds[s] = U[s][i][j];
 
-        this.Capacities[s] = C[s][i][j];
+        this.Costs[s] = C[s][i][j];
         // The negated cost is stored per scenario, so a search for the costliest arc can reuse
         // minimising code. A cost of int.MinValue cannot be negated and wraps back to itself.
         this.cNeg[s] = -C[s][i][j];
@@ -240,11 +240,11 @@ public partial class Network : ICloneable<Network>, ICloneable {
       // Zero and positive values of s index the scenario cost arrays directly. Only negative
       // values can reach the App selectors below. A selector that held a value of zero or more
       // would never be matched here. If nothing matches, the cost is 0.
-      if      (s >= 0                         ) return this.Capacities[s];
+      if      (s >= 0                         ) return this.Costs[s];
       else if (App.XCMax.HasValue && s == App.XCMax.Value) return this.cMax;
       else if (App.XCMin.HasValue && s == App.XCMin.Value) return this.cMin;
-      else if (App.XCAvg.HasValue && s == App.XCAvg.Value) return this.AverageCost2;
-      else if (App.ZeroOneCostFlow.HasValue && s == App.ZeroOneCostFlow.Value) return this.ZeroOneCost2;
+      else if (App.XCAvg.HasValue && s == App.XCAvg.Value) return this.cAvg;
+      else if (App.XC0_1.HasValue && s == App.XC0_1.Value) return this.c0_1;
       else return 0;
 
     }

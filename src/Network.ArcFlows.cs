@@ -126,9 +126,9 @@ using System.Windows.Forms;
         /// </summary>
         bool AddFlow(FlowVariant xVar, FlowIndex xInd, int x, int k)
         {
-            // Passing Arcs[k] by ref writes the change into the array element itself, not into a
+            // Passing arcs[k] by ref writes the change into the array element itself, not into a
             // copy.
-            AddFlow(xVar, xInd, x, ref Arcs[k]);
+            AddFlow(xVar, xInd, x, ref arcs[k]);
             return true;
         }
 
@@ -139,9 +139,9 @@ using System.Windows.Forms;
         /// </summary>
         bool AddFlow(FlowVariant xVar, FlowRoundingVariant xRndVar, FlowIndex xInd, int x, int k)
         {
-            if ((GetFlow(xVar, xRndVar, xInd, Arcs[k]) + x) > GetCapacity(xVar, xInd, Arcs[k])) return false;
+            if ((GetFlow(xVar, xRndVar, xInd, arcs[k]) + x) > GetCapacity(xVar, xInd, arcs[k])) return false;
 
-            AddFlow(xVar, xInd, x, ref Arcs[k]);
+            AddFlow(xVar, xInd, x, ref arcs[k]);
             return true;
         }
 
@@ -202,7 +202,7 @@ using System.Windows.Forms;
         /// </summary>
         bool RemoveFlow(FlowVariant xVar, FlowIndex xInd, int x, int k)
         {
-            RemoveFlow(xVar, xInd, x, ref Arcs[k]);
+            RemoveFlow(xVar, xInd, x, ref arcs[k]);
             return true;
         }
 
@@ -212,9 +212,9 @@ using System.Windows.Forms;
         /// </summary>
         bool RemoveFlow(FlowVariant xVar, FlowRoundingVariant xRndVar, FlowIndex xInd, int x, int k)
         {
-            if ((GetFlow(xVar, xRndVar, xInd, Arcs[k]) - x) < 0) return false;
+            if ((GetFlow(xVar, xRndVar, xInd, arcs[k]) - x) < 0) return false;
 
-            RemoveFlow(xVar, xInd, x, ref Arcs[k]);
+            RemoveFlow(xVar, xInd, x, ref arcs[k]);
             return true;
         }
 

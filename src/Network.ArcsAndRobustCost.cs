@@ -26,7 +26,7 @@ public partial class Network : ICloneable<Network>, System.ICloneable
     {
         Int32 idx = 0;
         Int32 low = 0;
-        Arcs = new Arc[0];
+        arcs = new Arc[0];
         arcMatrix = new Arc[cardV, cardV];
 
         for (Int32 i = 0; i < cardV; i++)
@@ -39,8 +39,8 @@ public partial class Network : ICloneable<Network>, System.ICloneable
                 {
                     // Arcs are numbered in row-major order of (tail, head), so an arc's index
                     // follows from its position in the UMin scan.
-                    Arc arc = new Arc(i, j, idx++, ref upperBounds, low, ref costs, ref CMax, ref CMin, ref CAvg, ref C0_1, ref XOpt, ref XAbsEx, ref AbsoluteRelaxedFlows, ref XDevEx, ref DeviationRelaxedFlows, ref RelativeExactedFlows, ref RelativeRelaxedFlows, ref XMax, ref XCMax, ref XCMin, ref AverageCostFlows, ref ZeroOneCostFlows, cardS, cardMaxX, ArcCount);
-                    ResizeArcs(arc, ref Arcs);
+                    Arc arc = new Arc(i, j, idx++, ref upperBounds, low, ref costs, ref CMax, ref CMin, ref CAvg, ref C0_1, ref XOpt, ref XAbsEx, ref AbsoluteRelaxedFlows, ref XDevEx, ref DeviationRelaxedFlows, ref RelativeExactedFlows, ref RelativeRelaxedFlows, ref XMax, ref XCMax, ref XCMin, ref AverageCostFlows, ref ZeroOneCostFlows, cardS, cardMaxX, F);
+                    ResizeArcs(arc, ref arcs);
                     // Adjacency is recorded in both directions so that neighbour searches ignore
                     // arc orientation. The in and out lists keep the direction.
                     ResizeAdjacentVertices(arc.TailNode, arc.HeadNode);
@@ -79,8 +79,8 @@ public partial class Network : ICloneable<Network>, System.ICloneable
             {
                 // Column a has +1 at its tail and -1 at its head. A loop arc with the same tail
                 // and head would get only +1, because the tail test comes first.
-                if (vertices[v].Index == Arcs[a].TailNode) incidence[v, a] = 1;
-                else if (vertices[v].Index == Arcs[a].HeadNode) incidence[v, a] = -1;
+                if (vertices[v].Index == arcs[a].TailNode) incidence[v, a] = 1;
+                else if (vertices[v].Index == arcs[a].HeadNode) incidence[v, a] = -1;
                 else incidence[v, a] = 0;
             }
         }
@@ -178,13 +178,13 @@ public partial class Network : ICloneable<Network>, System.ICloneable
         dynamic yProd = 0;
         for (int h = 0; h < cardS; h++)
         {
-            // Sums capacity times flow over all arcs for scenario h. For example, arcs with
-            // capacities 3 and 5 carrying flows 2 and 1 give 3*2 + 5*1 = 11 before the variant
+            // Sums cost times flow over all arcs for scenario h. For example, arcs with
+            // costs 3 and 5 carrying flows 2 and 1 give 3*2 + 5*1 = 11 before the variant
             // adjustment.
-            foreach (Arc a in Arcs) yProd += (a.Capacities[h] * GetFlow(xVar, xInd, a));
+            foreach (Arc a in arcs) yProd += (a.Costs[h] * GetFlow(xVar, xInd, a));
             // GetSolution turns the raw scenario cost into the absolute, deviation or relative
-            // value, using that scenario's source value.
-            yProd = GetSolution(yVar, yProd, SourceValues[h]);
+            // value, using that scenario's optimal value z.
+            yProd = GetSolution(yVar, yProd, z[h]);
             // Using >= means a tie replaces the maximum with an equal value, so the result is the
             // same either way.
             if (yProd >= yMax) yMax = yProd;
@@ -273,50 +273,50 @@ public partial class Network : ICloneable<Network>, System.ICloneable
     {
         switch (xVar)
         {
-            case FlowVariant.Default: 			for (int a = 0; a < cardA; a++) { Arcs[a].Flow = 0; } break;
-            case FlowVariant.Float: 		    for (int a = 0; a < cardA; a++) { Arcs[a].FloatFlow = 0; } break;
-            case FlowVariant.Integer:			for (int a = 0; a < cardA; a++) { Arcs[a].IntegerFlow = 0; } break;
-            case FlowVariant.Initial: 	        for (int a = 0; a < cardA; a++) { Arcs[a].xInit = 0; } break;
+            case FlowVariant.Default: 			for (int a = 0; a < cardA; a++) { arcs[a].Flow = 0; } break;
+            case FlowVariant.Float: 		    for (int a = 0; a < cardA; a++) { arcs[a].FloatFlow = 0; } break;
+            case FlowVariant.Integer:			for (int a = 0; a < cardA; a++) { arcs[a].IntegerFlow = 0; } break;
+            case FlowVariant.Initial: 	        for (int a = 0; a < cardA; a++) { arcs[a].xInit = 0; } break;
             // Optimal, Temporary and TemporaryMutating are cleared by allocating fresh zeroed
             // arrays, one entry per scenario or per candidate solution, rather than by zeroing in
             // place.
-            case FlowVariant.Optimal:           for (int a = 0; a < cardA; a++) { Arcs[a].xOpt = new Int32[cardS]; } break;
-            case FlowVariant.AbsoluteExacted:   for (int a = 0; a < cardA; a++) { Arcs[a].xAbsEx = 0; } break;
-            case FlowVariant.AbsoluteRelaxed:       for (int a = 0; a < cardA; a++) { Arcs[a].AbsoluteRelaxedFlow = 0f; } break;
-            case FlowVariant.DeviationExacted:  for (int a = 0; a < cardA; a++) { Arcs[a].xDevEx = 0; } break;
-            case FlowVariant.DeviationRelaxed:      for (int a = 0; a < cardA; a++) { Arcs[a].DeviationRelaxedFlow = 0f; } break;
-            case FlowVariant.RelativeExacted:   for (int a = 0; a < cardA; a++) { Arcs[a].RelativeExactedFlow = 0; } break;
-            case FlowVariant.RelativeRelaxed:       for (int a = 0; a < cardA; a++) { Arcs[a].RelativeRelaxedFlow = 0f; } break;
-            case FlowVariant.Maximal:           for (int a = 0; a < cardA; a++) { Arcs[a].xMax = 0; } break;
-            case FlowVariant.MaximalCost:       for (int a = 0; a < cardA; a++) { Arcs[a].xCMax = 0; } break;
-            case FlowVariant.MinimalCost:       for (int a = 0; a < cardA; a++) { Arcs[a].xCMin = 0; } break;
-            case FlowVariant.AverageCost:       for (int a = 0; a < cardA; a++) { Arcs[a].AverageCostFlow = 0; } break;
-            case FlowVariant.ZeroOneCost:       for (int a = 0; a < cardA; a++) { Arcs[a].ZeroOneCostFlow = 0; } break;
-            case FlowVariant.Temporary:         for (int a = 0; a < cardA; a++) { Arcs[a].xTemp = new Int32[cardMaxX]; } break;
-            case FlowVariant.TemporaryMutating: for (int a = 0; a < cardA; a++) { Arcs[a].TemporaryMutatingFlow = new Int32[cardMaxX]; } break;
+            case FlowVariant.Optimal:           for (int a = 0; a < cardA; a++) { arcs[a].xOpt = new Int32[cardS]; } break;
+            case FlowVariant.AbsoluteExacted:   for (int a = 0; a < cardA; a++) { arcs[a].xAbsEx = 0; } break;
+            case FlowVariant.AbsoluteRelaxed:       for (int a = 0; a < cardA; a++) { arcs[a].AbsoluteRelaxedFlow = 0f; } break;
+            case FlowVariant.DeviationExacted:  for (int a = 0; a < cardA; a++) { arcs[a].xDevEx = 0; } break;
+            case FlowVariant.DeviationRelaxed:      for (int a = 0; a < cardA; a++) { arcs[a].DeviationRelaxedFlow = 0f; } break;
+            case FlowVariant.RelativeExacted:   for (int a = 0; a < cardA; a++) { arcs[a].RelativeExactedFlow = 0; } break;
+            case FlowVariant.RelativeRelaxed:       for (int a = 0; a < cardA; a++) { arcs[a].RelativeRelaxedFlow = 0f; } break;
+            case FlowVariant.Maximal:           for (int a = 0; a < cardA; a++) { arcs[a].xMax = 0; } break;
+            case FlowVariant.MaximalCost:       for (int a = 0; a < cardA; a++) { arcs[a].xCMax = 0; } break;
+            case FlowVariant.MinimalCost:       for (int a = 0; a < cardA; a++) { arcs[a].xCMin = 0; } break;
+            case FlowVariant.AverageCost:       for (int a = 0; a < cardA; a++) { arcs[a].AverageCostFlow = 0; } break;
+            case FlowVariant.ZeroOneCost:       for (int a = 0; a < cardA; a++) { arcs[a].ZeroOneCostFlow = 0; } break;
+            case FlowVariant.Temporary:         for (int a = 0; a < cardA; a++) { arcs[a].xTemp = new Int32[cardMaxX]; } break;
+            case FlowVariant.TemporaryMutating: for (int a = 0; a < cardA; a++) { arcs[a].TemporaryMutatingFlow = new Int32[cardMaxX]; } break;
             case FlowVariant.Unitary:
                 // A non-negative xInd.i clears only that candidate's unit flows. A negative index
                 // rebuilds the whole jagged array for all cardMaxX candidates.
                 if (xInd.i >= 0)
                 {
-                    for (int a = 0; a < cardA; a++) { Arcs[a].xUnit[xInd.i] = new Int32[ArcCount]; }
+                    for (int a = 0; a < cardA; a++) { arcs[a].xUnit[xInd.i] = new Int32[F]; }
                 }
                 else
                 {
-                    for (int a = 0; a < cardA; a++) { Arcs[a].xUnit = new Int32[cardMaxX][]; for (int c = 0; c < cardMaxX; c++) Arcs[a].xUnit[c] = new Int32[ArcCount]; }
+                    for (int a = 0; a < cardA; a++) { arcs[a].xUnit = new Int32[cardMaxX][]; for (int c = 0; c < cardMaxX; c++) arcs[a].xUnit[c] = new Int32[F]; }
                 }
                 break;
-            case FlowVariant.Crossing:          for (int a = 0; a < cardA; a++) { Arcs[a].CrossingFlow = 0; } break;
-            case FlowVariant.Mutating:          for (int a = 0; a < cardA; a++) { Arcs[a].MutatingFlow = 0; } break;
-            case FlowVariant.Testing:           for (int a = 0; a < cardA; a++) { Arcs[a].xTest = 0; } break;
-            case FlowVariant.Augmenting:        for (int a = 0; a < cardA; a++) { Arcs[a].AugmentingFlow = 0; } break;
-            case FlowVariant.CostReducing:      for (int a = 0; a < cardA; a++) { Arcs[a].xCRed = 0; } break;
-            case FlowVariant.Perturbing:        for (int a = 0; a < cardA; a++) { Arcs[a].PerturbingFlow = 0; } break;
-            case FlowVariant.Composing:         for (int a = 0; a < cardA; a++) { Arcs[a].xComp = 0; } break;
-            case FlowVariant.Decomposing:       for (int a = 0; a < cardA; a++) { Arcs[a].DecomposingFlow = new Int32[ArcCount]; } break;
-            case FlowVariant.Summing:           for (int a = 0; a < cardA; a++) { Arcs[a].xSum = 0; } break;
-            case FlowVariant.Dividing:          for (int a = 0; a < cardA; a++) { Arcs[a].xDiv = 0f; } break;
-            case FlowVariant.Rounding:          for (int a = 0; a < cardA; a++) { Arcs[a].xRnd = 0; } break;
+            case FlowVariant.Crossing:          for (int a = 0; a < cardA; a++) { arcs[a].CrossingFlow = 0; } break;
+            case FlowVariant.Mutating:          for (int a = 0; a < cardA; a++) { arcs[a].MutatingFlow = 0; } break;
+            case FlowVariant.Testing:           for (int a = 0; a < cardA; a++) { arcs[a].xTest = 0; } break;
+            case FlowVariant.Augmenting:        for (int a = 0; a < cardA; a++) { arcs[a].AugmentingFlow = 0; } break;
+            case FlowVariant.CostReducing:      for (int a = 0; a < cardA; a++) { arcs[a].xCRed = 0; } break;
+            case FlowVariant.Perturbing:        for (int a = 0; a < cardA; a++) { arcs[a].PerturbingFlow = 0; } break;
+            case FlowVariant.Composing:         for (int a = 0; a < cardA; a++) { arcs[a].xComp = 0; } break;
+            case FlowVariant.Decomposing:       for (int a = 0; a < cardA; a++) { arcs[a].DecomposingFlow = new Int32[F]; } break;
+            case FlowVariant.Summing:           for (int a = 0; a < cardA; a++) { arcs[a].xSum = 0; } break;
+            case FlowVariant.Dividing:          for (int a = 0; a < cardA; a++) { arcs[a].xDiv = 0f; } break;
+            case FlowVariant.Rounding:          for (int a = 0; a < cardA; a++) { arcs[a].xRnd = 0; } break;
         }
     }
 }

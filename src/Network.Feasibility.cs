@@ -33,10 +33,10 @@ private bool IsCapacityConstraintRuleObeyed(FlowVariant xVar, FlowIndex xInd)
         int cap = 0;
         float flow = 0;
 
-        for (int m = 0; m < Arcs.Length; m++)
+        for (int m = 0; m < arcs.Length; m++)
         {
-            cap = GetCapacity(xVar, xInd, Arcs[m]);
-            flow = GetFlow(xVar, xInd, Arcs[m]);
+            cap = GetCapacity(xVar, xInd, arcs[m]);
+            flow = GetFlow(xVar, xInd, arcs[m]);
 
             // Flow is rounded to two decimals before the bounds test, so values such as -0.001 or
             // cap + 0.004 still pass.
@@ -53,10 +53,10 @@ private bool IsCapacityConstraintRuleObeyed(FlowVariant xVar, FlowIndex xInd)
         int cap = 0;
         int flow = 0;
 
-        for (int m = 0; m < Arcs.Length; m++)
+        for (int m = 0; m < arcs.Length; m++)
         {
-            cap = GetCapacity(xVar, xInd, Arcs[m]);
-            flow = GetFlow(xVar, xRndVar, xInd, Arcs[m]);
+            cap = GetCapacity(xVar, xInd, arcs[m]);
+            flow = GetFlow(xVar, xRndVar, xInd, arcs[m]);
 
             if (flow < 0 || flow > cap) return false;
         }
@@ -177,17 +177,17 @@ private bool IsCapacityConstraintRuleObeyed(FlowVariant xVar, FlowIndex xInd)
 
     public bool AreAbsoluteDeviationRelativeExactedFlowsFeasible()
     {
-        // ArcCount is passed as the required amount F that leaves the sources.
-        return IsFlowFeasible(FlowVariant.AbsoluteExacted, defaultFlowIndex, ArcCount) &&
-        IsFlowFeasible(FlowVariant.DeviationExacted, defaultFlowIndex, ArcCount) &&
-        IsFlowFeasible(FlowVariant.RelativeExacted, defaultFlowIndex, ArcCount);
+        // F is passed as the required amount that leaves the sources.
+        return IsFlowFeasible(FlowVariant.AbsoluteExacted, defaultFlowIndex, F) &&
+        IsFlowFeasible(FlowVariant.DeviationExacted, defaultFlowIndex, F) &&
+        IsFlowFeasible(FlowVariant.RelativeExacted, defaultFlowIndex, F);
     }
 
     public bool AreAbsoluteDeviationRelativeRelaxedFlowsFeasible()
     {
-        return IsFlowFeasible(FlowVariant.AbsoluteRelaxed, defaultFlowIndex, ArcCount) &&
-        IsFlowFeasible(FlowVariant.DeviationRelaxed, defaultFlowIndex, ArcCount) &&
-        IsFlowFeasible(FlowVariant.RelativeRelaxed, defaultFlowIndex, ArcCount);
+        return IsFlowFeasible(FlowVariant.AbsoluteRelaxed, defaultFlowIndex, F) &&
+        IsFlowFeasible(FlowVariant.DeviationRelaxed, defaultFlowIndex, F) &&
+        IsFlowFeasible(FlowVariant.RelativeRelaxed, defaultFlowIndex, F);
     }
 
     /// <summary>
@@ -195,32 +195,32 @@ private bool IsCapacityConstraintRuleObeyed(FlowVariant xVar, FlowIndex xInd)
     /// </summary>
     private bool IsFlowNull(FlowVariant xVar, FlowIndex xInd) // auxiliary function for checking if a network flow is null
     {
-        for (int m = 0; m < Arcs.Length; m++) if (GetFlow(xVar, xInd, Arcs[m]) != 0) return false;
+        for (int m = 0; m < arcs.Length; m++) if (GetFlow(xVar, xInd, arcs[m]) != 0) return false;
         return true;
     }
 
     private bool IsFlowNull(FlowVariant xVar, FlowRoundingVariant xRndVar, FlowIndex xInd) // overload of the previous method to round infeasible numbers to the nearest integer
     {
-        for (int m = 0; m < Arcs.Length; m++) if (GetFlow(xVar, xRndVar, xInd, Arcs[m]) != 0) return false;
+        for (int m = 0; m < arcs.Length; m++) if (GetFlow(xVar, xRndVar, xInd, arcs[m]) != 0) return false;
         return true;
     }
 
     private bool IsFlowInteger(FlowVariant xVar, FlowIndex xInd) // auxiliary function for checking if a network flow is composed of only integers
     {
         // With % 1, any fractional part, such as 2.5 % 1 = 0.5, marks the flow as not integer.
-        for (int m = 0; m < Arcs.Length; m++) if (GetFlow(xVar, xInd, Arcs[m]) % 1 != 0) return false;
+        for (int m = 0; m < arcs.Length; m++) if (GetFlow(xVar, xInd, arcs[m]) % 1 != 0) return false;
         return true;
     }
 
     private bool IsFlowEqualTo(FlowVariant xVar1, FlowVariant xVar2, FlowIndex xInd1, FlowIndex xInd2)
     {
-        for (int m = 0; m < Arcs.Length; m++) if (GetFlow(xVar1, xInd1, Arcs[m]) != GetFlow(xVar2, xInd2, Arcs[m])) return false;
+        for (int m = 0; m < arcs.Length; m++) if (GetFlow(xVar1, xInd1, arcs[m]) != GetFlow(xVar2, xInd2, arcs[m])) return false;
         return true;
     }
 
     private bool IsFlowEqualTo(FlowVariant xVar1, FlowVariant xVar2, FlowRoundingVariant xRndVar1, FlowRoundingVariant xRndVar2, FlowIndex xInd1, FlowIndex xInd2) // overload of the previous method to round infeasible numbers to the nearest integer
     {
-        for (int m = 0; m < Arcs.Length; m++) if (GetFlow(xVar1, xRndVar1, xInd1, Arcs[m]) != GetFlow(xVar2, xRndVar2, xInd2, Arcs[m])) return false;
+        for (int m = 0; m < arcs.Length; m++) if (GetFlow(xVar1, xRndVar1, xInd1, arcs[m]) != GetFlow(xVar2, xRndVar2, xInd2, arcs[m])) return false;
         return true;
     }
 

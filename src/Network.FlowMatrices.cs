@@ -125,7 +125,7 @@ public partial class Network : ICloneable<Network>, ICloneable
         // rounding, chosen by xRndVar2, happens on the write side, through the SetFlow overload
         // that takes a rounding variant.
         for (int a = 0; a < cardA; a++)
-            SetFlow(xVar2, xRndVar2, xInd2, GetFlow(xVar1, xInd1, Arcs[a]), ref Arcs[a]);
+            SetFlow(xVar2, xRndVar2, xInd2, GetFlow(xVar1, xInd1, arcs[a]), ref arcs[a]);
     }
 
     /* Sets all integer matrix elements */
@@ -134,7 +134,7 @@ public partial class Network : ICloneable<Network>, ICloneable
         // In this integer copy, rounding is applied when reading the source kind with xRndVar1.
         // The value is then written unchanged through the int SetFlow.
         for (int a = 0; a < cardA; a++)
-            SetFlow(xVar2, xInd2, GetFlow(xVar1, xRndVar1, xInd1, Arcs[a]), ref Arcs[a]);
+            SetFlow(xVar2, xInd2, GetFlow(xVar1, xRndVar1, xInd1, arcs[a]), ref arcs[a]);
     }
 
     /* Sets all integer unitary matrix elements */
@@ -144,7 +144,7 @@ public partial class Network : ICloneable<Network>, ICloneable
         // because C# arrays are reference types. Later writes through either field would then show
         // in both. xIndTemp.i must be within xUnit's length.
         for (int a = 0; a < cardA; a++)				// for each arc
-            Arcs[a].xUnit[xIndTemp.i] = Arcs[a].DecomposingFlow;		// sets unitary matrix from decomposing matrix
+            arcs[a].xUnit[xIndTemp.i] = arcs[a].DecomposingFlow;		// sets unitary matrix from decomposing matrix
     }
 	
     /* Gets flow variant name */
@@ -511,11 +511,11 @@ public partial class Network : ICloneable<Network>, ICloneable
                 }
                 break;
             case FlowVariant.Unitary:
-                // The unitary flows span every pair of i below cardX and j below ArcCount. That
-                // gives cardX × ArcCount matrices, for example 3 × 10 = 30 full node-by-node
+                // The unitary flows span every pair of i below cardX and j below F. That
+                // gives cardX × F matrices, for example 3 × 10 = 30 full node-by-node
                 // passes.
                 for (int i = 0; i < cardX; i++)
-                    for (int j = 0; j < ArcCount; j++)
+                    for (int j = 0; j < F; j++)
                     {
                         FlowIndex xInd = new FlowIndex();
                         xInd.i = i;
@@ -547,7 +547,7 @@ public partial class Network : ICloneable<Network>, ICloneable
             case FlowVariant.Decomposing:
                 // The decomposing flows use j only. i is set to -1, and the checks for this kind
                 // only look at j.
-                for (int j = 0; j < ArcCount; j++)
+                for (int j = 0; j < F; j++)
                 {
                     FlowIndex xInd = new FlowIndex();
                     xInd.i = -1;
@@ -680,11 +680,11 @@ public partial class Network : ICloneable<Network>, ICloneable
                 {
                     // The unitary flows are nested three deep: [index i][arc j][node row]. Each
                     // outer level is created only while it is still null, with sizes cardX and
-                    // ArcCount, so the existing j matrices under an i stay in place.
+                    // F, so the existing j matrices under an i stay in place.
                     if (XUnit == null)
                         XUnit = new int[cardX][][][];
                     if (XUnit[xInd.i] == null)
-                        XUnit[xInd.i] = new int[ArcCount][][];
+                        XUnit[xInd.i] = new int[F][][];
                     XUnit[xInd.i][xInd.j] = new int[cardV][];
                 }
                 break;
@@ -713,9 +713,9 @@ public partial class Network : ICloneable<Network>, ICloneable
                 if (xInd.j >= 0)
                 {
                     // The decomposing matrices are indexed by arc j, using xInd.j and not xInd.i.
-                    // Their outer array is sized ArcCount on first use.
+                    // Their outer array is sized F on first use.
                     if (DecomposingFlows == null)
-                        DecomposingFlows = new int[ArcCount][][];
+                        DecomposingFlows = new int[F][][];
                     DecomposingFlows[xInd.j] = new int[cardV][];
                 }
                 break;

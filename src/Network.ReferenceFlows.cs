@@ -60,36 +60,36 @@ public partial class Network : ICloneable<Network>
             // Float-backed variants read the flow as a float and go through the float overload,
             // while the rest read an already rounded int using xRndVar, so the rounding rule is
             // applied on read for integer targets.
-            case FlowVariant.Float:				SetFlowElement(xVar, xRndVar, xInd, GetFlow(xVar, xInd, Arcs[k]), i, j, k); break;
-            case FlowVariant.Integer:			SetFlowElement(xVar, xInd, GetFlow(xVar, xRndVar, xInd, Arcs[k]), i, j, k); break;
-            case FlowVariant.Initial:			SetFlowElement(xVar, xInd, GetFlow(xVar, xRndVar, xInd, Arcs[k]), i, j, k); break;
-            case FlowVariant.Optimal:			SetFlowElement(xVar, xInd, GetFlow(xVar, xRndVar, xInd, Arcs[k]), i, j, k); break;
-            case FlowVariant.AbsoluteExacted:	SetFlowElement(xVar, xInd, GetFlow(xVar, xRndVar, xInd, Arcs[k]), i, j, k); break;
-            case FlowVariant.AbsoluteRelaxed:	SetFlowElement(xVar, xRndVar, xInd, GetFlow(xVar, xInd, Arcs[k]), i, j, k); break;
-            case FlowVariant.DeviationExacted:	SetFlowElement(xVar, xInd, GetFlow(xVar, xRndVar, xInd, Arcs[k]), i, j, k); break;
-            case FlowVariant.DeviationRelaxed:	SetFlowElement(xVar, xRndVar, xInd, GetFlow(xVar, xInd, Arcs[k]), i, j, k); break;
-            case FlowVariant.RelativeExacted:	SetFlowElement(xVar, xInd, GetFlow(xVar, xRndVar, xInd, Arcs[k]), i, j, k); break;
-            case FlowVariant.RelativeRelaxed:	SetFlowElement(xVar, xRndVar, xInd, GetFlow(xVar, xInd, Arcs[k]), i, j, k); break;
-            case FlowVariant.Maximal:			SetFlowElement(xVar, xInd, GetFlow(xVar, xRndVar, xInd, Arcs[k]), i, j, k); break;
-            case FlowVariant.MaximalCost:		SetFlowElement(xVar, xInd, GetFlow(xVar, xRndVar, xInd, Arcs[k]), i, j, k); break;
-            case FlowVariant.MinimalCost:		SetFlowElement(xVar, xInd, GetFlow(xVar, xRndVar, xInd, Arcs[k]), i, j, k); break;
-            case FlowVariant.AverageCost:		SetFlowElement(xVar, xInd, GetFlow(xVar, xRndVar, xInd, Arcs[k]), i, j, k); break;
-            case FlowVariant.ZeroOneCost:		SetFlowElement(xVar, xInd, GetFlow(xVar, xRndVar, xInd, Arcs[k]), i, j, k); break;
-            case FlowVariant.Temporary:			SetFlowElement(xVar, xInd, GetFlow(xVar, xRndVar, xInd, Arcs[k]), i, j, k); break;
-            case FlowVariant.TemporaryMutating:	SetFlowElement(xVar, xInd, GetFlow(xVar, xRndVar, xInd, Arcs[k]), i, j, k); break;
-            case FlowVariant.Unitary:			SetFlowElement(xVar, xInd, GetFlow(xVar, xRndVar, xInd, Arcs[k]), i, j, k); break;
-            case FlowVariant.Crossing:			SetFlowElement(xVar, xInd, GetFlow(xVar, xRndVar, xInd, Arcs[k]), i, j, k); break;
-            case FlowVariant.Mutating:			SetFlowElement(xVar, xInd, GetFlow(xVar, xRndVar, xInd, Arcs[k]), i, j, k); break;
-            case FlowVariant.Testing:			SetFlowElement(xVar, xInd, GetFlow(xVar, xRndVar, xInd, Arcs[k]), i, j, k); break;
-            case FlowVariant.Augmenting:		SetFlowElement(xVar, xInd, GetFlow(xVar, xRndVar, xInd, Arcs[k]), i, j, k); break;
-            case FlowVariant.CostReducing:		SetFlowElement(xVar, xInd, GetFlow(xVar, xRndVar, xInd, Arcs[k]), i, j, k); break;
-            case FlowVariant.Perturbing:		SetFlowElement(xVar, xInd, GetFlow(xVar, xRndVar, xInd, Arcs[k]), i, j, k); break;
-            case FlowVariant.Composing:			SetFlowElement(xVar, xInd, GetFlow(xVar, xRndVar, xInd, Arcs[k]), i, j, k); break;
-            case FlowVariant.Decomposing:		SetFlowElement(xVar, xInd, GetFlow(xVar, xRndVar, xInd, Arcs[k]), i, j, k); break;
-            case FlowVariant.Summing:			SetFlowElement(xVar, xInd, GetFlow(xVar, xRndVar, xInd, Arcs[k]), i, j, k); break;
-            case FlowVariant.Dividing:			SetFlowElement(xVar, xRndVar, xInd, GetFlow(xVar, xInd, Arcs[k]), i, j, k); break;
-            case FlowVariant.Rounding:			SetFlowElement(xVar, xInd, GetFlow(xVar, xRndVar, xInd, Arcs[k]), i, j, k); break;
-            default:							SetFlowElement(xVar, xInd, GetFlow(xVar, xRndVar, xInd, Arcs[k]), i, j, k); break;
+            case FlowVariant.Float:				SetFlowElement(xVar, xRndVar, xInd, GetFlow(xVar, xInd, arcs[k]), i, j, k); break;
+            case FlowVariant.Integer:			SetFlowElement(xVar, xInd, GetFlow(xVar, xRndVar, xInd, arcs[k]), i, j, k); break;
+            case FlowVariant.Initial:			SetFlowElement(xVar, xInd, GetFlow(xVar, xRndVar, xInd, arcs[k]), i, j, k); break;
+            case FlowVariant.Optimal:			SetFlowElement(xVar, xInd, GetFlow(xVar, xRndVar, xInd, arcs[k]), i, j, k); break;
+            case FlowVariant.AbsoluteExacted:	SetFlowElement(xVar, xInd, GetFlow(xVar, xRndVar, xInd, arcs[k]), i, j, k); break;
+            case FlowVariant.AbsoluteRelaxed:	SetFlowElement(xVar, xRndVar, xInd, GetFlow(xVar, xInd, arcs[k]), i, j, k); break;
+            case FlowVariant.DeviationExacted:	SetFlowElement(xVar, xInd, GetFlow(xVar, xRndVar, xInd, arcs[k]), i, j, k); break;
+            case FlowVariant.DeviationRelaxed:	SetFlowElement(xVar, xRndVar, xInd, GetFlow(xVar, xInd, arcs[k]), i, j, k); break;
+            case FlowVariant.RelativeExacted:	SetFlowElement(xVar, xInd, GetFlow(xVar, xRndVar, xInd, arcs[k]), i, j, k); break;
+            case FlowVariant.RelativeRelaxed:	SetFlowElement(xVar, xRndVar, xInd, GetFlow(xVar, xInd, arcs[k]), i, j, k); break;
+            case FlowVariant.Maximal:			SetFlowElement(xVar, xInd, GetFlow(xVar, xRndVar, xInd, arcs[k]), i, j, k); break;
+            case FlowVariant.MaximalCost:		SetFlowElement(xVar, xInd, GetFlow(xVar, xRndVar, xInd, arcs[k]), i, j, k); break;
+            case FlowVariant.MinimalCost:		SetFlowElement(xVar, xInd, GetFlow(xVar, xRndVar, xInd, arcs[k]), i, j, k); break;
+            case FlowVariant.AverageCost:		SetFlowElement(xVar, xInd, GetFlow(xVar, xRndVar, xInd, arcs[k]), i, j, k); break;
+            case FlowVariant.ZeroOneCost:		SetFlowElement(xVar, xInd, GetFlow(xVar, xRndVar, xInd, arcs[k]), i, j, k); break;
+            case FlowVariant.Temporary:			SetFlowElement(xVar, xInd, GetFlow(xVar, xRndVar, xInd, arcs[k]), i, j, k); break;
+            case FlowVariant.TemporaryMutating:	SetFlowElement(xVar, xInd, GetFlow(xVar, xRndVar, xInd, arcs[k]), i, j, k); break;
+            case FlowVariant.Unitary:			SetFlowElement(xVar, xInd, GetFlow(xVar, xRndVar, xInd, arcs[k]), i, j, k); break;
+            case FlowVariant.Crossing:			SetFlowElement(xVar, xInd, GetFlow(xVar, xRndVar, xInd, arcs[k]), i, j, k); break;
+            case FlowVariant.Mutating:			SetFlowElement(xVar, xInd, GetFlow(xVar, xRndVar, xInd, arcs[k]), i, j, k); break;
+            case FlowVariant.Testing:			SetFlowElement(xVar, xInd, GetFlow(xVar, xRndVar, xInd, arcs[k]), i, j, k); break;
+            case FlowVariant.Augmenting:		SetFlowElement(xVar, xInd, GetFlow(xVar, xRndVar, xInd, arcs[k]), i, j, k); break;
+            case FlowVariant.CostReducing:		SetFlowElement(xVar, xInd, GetFlow(xVar, xRndVar, xInd, arcs[k]), i, j, k); break;
+            case FlowVariant.Perturbing:		SetFlowElement(xVar, xInd, GetFlow(xVar, xRndVar, xInd, arcs[k]), i, j, k); break;
+            case FlowVariant.Composing:			SetFlowElement(xVar, xInd, GetFlow(xVar, xRndVar, xInd, arcs[k]), i, j, k); break;
+            case FlowVariant.Decomposing:		SetFlowElement(xVar, xInd, GetFlow(xVar, xRndVar, xInd, arcs[k]), i, j, k); break;
+            case FlowVariant.Summing:			SetFlowElement(xVar, xInd, GetFlow(xVar, xRndVar, xInd, arcs[k]), i, j, k); break;
+            case FlowVariant.Dividing:			SetFlowElement(xVar, xRndVar, xInd, GetFlow(xVar, xInd, arcs[k]), i, j, k); break;
+            case FlowVariant.Rounding:			SetFlowElement(xVar, xInd, GetFlow(xVar, xRndVar, xInd, arcs[k]), i, j, k); break;
+            default:							SetFlowElement(xVar, xInd, GetFlow(xVar, xRndVar, xInd, arcs[k]), i, j, k); break;
         }
     }
     private void SetFlowElement(FlowVariant xVar, FlowRoundingVariant xRndVar, FlowIndex xInd, float x, int i, int j, int k)
@@ -240,12 +240,12 @@ public partial class Network : ICloneable<Network>
     {
         // Both arrays are reallocated before solving, so results from an earlier run are lost even
         // if this run fails on the first source.
-        G.SourceValues = new int[G.cardS];
+        G.z = new int[G.cardS];
         G.tOpt = new TimeSpan[G.cardS];
 
         var mink = new MinimalCostFlow(G);
         // Each source k is solved into its own Optimal slot through xInd.i = k; a failure stops
-        // the loop, leaving later entries of SourceValues at zero and of tOpt at the default time
+        // the loop, leaving later entries of z at zero and of tOpt at the default time
         // span.
         for (int k = 0; k < G.cardS; k++)
         {
@@ -259,7 +259,7 @@ public partial class Network : ICloneable<Network>
                 G.SetRobustCost(FlowVariant.Optimal, xInd, k);
                 // The solution is cast to int, so any fractional part is truncated toward zero,
                 // for example 12.9 gives 12.
-                G.SourceValues[k] = (int)G.solution;
+                G.z[k] = (int)G.solution;
                 G.tOpt[k] = G.Elapsed;
             }
         }
@@ -344,20 +344,20 @@ public partial class Network : ICloneable<Network>
         }
     }
     /// <summary>
-    /// Same sequence, driven by App.ZeroOneCostFlow and stored in the ZeroOneCost fields.
+    /// Same sequence, driven by App.XC0_1 and stored in the ZeroOneCost fields.
     /// </summary>
     public static bool SetZeroOneCostFlow(ref Network G)
     {
-        if (App.ZeroOneCostFlow == null)
+        if (App.XC0_1 == null)
             return false;
         else
         {
             var Mk = new MinimalCostFlow(G);
-            if (!Mk.GetMinimalCostFlow(FlowVariant.ZeroOneCost, defaultFlowIndex, (int)App.ZeroOneCostFlow))
+            if (!Mk.GetMinimalCostFlow(FlowVariant.ZeroOneCost, defaultFlowIndex, (int)App.XC0_1))
                 return false;
             else
             {
-                G.SetRobustCost(FlowVariant.ZeroOneCost, defaultFlowIndex, (int)App.ZeroOneCostFlow);
+                G.SetRobustCost(FlowVariant.ZeroOneCost, defaultFlowIndex, (int)App.XC0_1);
                 G.ZeroOneCostValue = (int)G.solution;
                 G.ZeroOneCostElapsed = G.Elapsed;
                 return true;

@@ -75,7 +75,7 @@ public partial class Network : ICloneable<Network>
         // The sum is reset before the loop, so calling this again does not add to an earlier
         // total. With no arcs the sum stays 0.
         this.ySum = 0;
-        foreach (Arc a in Arcs)
+        foreach (Arc a in arcs)
             this.ySum += GetFlow(xVar, xRndVar, xInd, a);
 
         solution = ySum;
@@ -91,7 +91,7 @@ public partial class Network : ICloneable<Network>
         // The product is reset before the loop. Each arc adds its cost in scenario s times its
         // flow. Example: costs 2 and 3 with flows 4 and 1 give 2*4 + 3*1 = 11.
         this.yProd = 0;
-        foreach (Arc a in Arcs)
+        foreach (Arc a in arcs)
             this.yProd += a.GetCost(s) * GetFlow(xVar, xRndVar, xInd, a);
 
         solution = yProd;
@@ -120,7 +120,7 @@ public partial class Network : ICloneable<Network>
 
         // This returns only when the evaluation succeeds. On failure the sentinel minimum is
         // rebuilt, because the out parameter may have been overwritten with a partial value.
-        if (minimalCostFlow2.MaximalProductEvaluation(xVar, xInd, yVar, out yProdMax, out xIndProdMax))
+        if (robustMinimalCostFlow.MaximalProductEvaluation(xVar, xInd, yVar, out yProdMax, out xIndProdMax))
         {
             return yProdMax;
         }
@@ -158,7 +158,7 @@ public partial class Network : ICloneable<Network>
         dynamic yProdMax = yVar == SolutionVariant.RelativeApproximated ? float.MaxValue : int.MaxValue;
         var xIndProdMax = new FlowIndex { i = 0, j = -1 };
 
-        if (minimalCostFlow2.MinimalProductEvaluation(xVar, yVar, out yProdR, out xIndProdR, out yProdMax, out xIndProdMax))
+        if (robustMinimalCostFlow.MinimalProductEvaluation(xVar, yVar, out yProdR, out xIndProdR, out yProdMax, out xIndProdMax))
         {
             // A result above the stored minimal product is rejected unless null flows are allowed.
             // In that case nothing is stored and false is returned. A failed evaluation still
@@ -242,7 +242,7 @@ public partial class Network : ICloneable<Network>
         dynamic yVal = int.MinValue;
         var xInd = new FlowIndex { i = 0, j = -1 };
 
-        if (!minimalCostFlow2.MaximalProductEvaluation(FlowVariant.AbsoluteExacted, defaultFlowIndex, SolutionVariant.AbsoluteExacted, out yVal, out xInd))
+        if (!robustMinimalCostFlow.MaximalProductEvaluation(FlowVariant.AbsoluteExacted, defaultFlowIndex, SolutionVariant.AbsoluteExacted, out yVal, out xInd))
             return false;
 
         // Exacted absolute values are compared exactly with no rounding, because they are
@@ -263,7 +263,7 @@ public partial class Network : ICloneable<Network>
         dynamic yVal = float.MinValue;
         var xInd = new FlowIndex { i = 0, j = -1 };
 
-        if (!minimalCostFlow2.MaximalProductEvaluation(FlowVariant.AbsoluteRelaxed, defaultFlowIndex, SolutionVariant.AbsoluteRelaxed, out yVal, out xInd))
+        if (!robustMinimalCostFlow.MaximalProductEvaluation(FlowVariant.AbsoluteRelaxed, defaultFlowIndex, SolutionVariant.AbsoluteRelaxed, out yVal, out xInd))
             return false;
         
         // Float results are compared after rounding both to 4 decimals, with midpoints rounded
@@ -286,7 +286,7 @@ public partial class Network : ICloneable<Network>
         dynamic yVal = int.MinValue;
         FlowIndex xInd = new FlowIndex { i = 0, j = -1 };
 
-        if (!minimalCostFlow2.MaximalProductEvaluation(FlowVariant.DeviationExacted, defaultFlowIndex, SolutionVariant.DeviationExacted, out yVal, out xInd))
+        if (!robustMinimalCostFlow.MaximalProductEvaluation(FlowVariant.DeviationExacted, defaultFlowIndex, SolutionVariant.DeviationExacted, out yVal, out xInd))
             return false;
 
         // Exacted deviation values are also compared exactly.
@@ -307,7 +307,7 @@ public partial class Network : ICloneable<Network>
         dynamic yVal = float.MinValue;
         var xInd = new FlowIndex { i = 0, j = -1 };
 
-        if (!minimalCostFlow2.MaximalProductEvaluation(FlowVariant.DeviationRelaxed, defaultFlowIndex, SolutionVariant.DeviationRelaxed, out yVal, out xInd))
+        if (!robustMinimalCostFlow.MaximalProductEvaluation(FlowVariant.DeviationRelaxed, defaultFlowIndex, SolutionVariant.DeviationRelaxed, out yVal, out xInd))
             return false;
 
         return (Math.Round((double)(float)yVal, 4, MidpointRounding.AwayFromZero) ==
@@ -326,7 +326,7 @@ public partial class Network : ICloneable<Network>
         dynamic yVal = float.MinValue;
         var xInd = new FlowIndex { i = 0, j = -1 };
 
-        if (!minimalCostFlow2.MaximalProductEvaluation(FlowVariant.RelativeExacted, defaultFlowIndex, SolutionVariant.RelativeExacted, out yVal, out xInd))
+        if (!robustMinimalCostFlow.MaximalProductEvaluation(FlowVariant.RelativeExacted, defaultFlowIndex, SolutionVariant.RelativeExacted, out yVal, out xInd))
             return false;
         
         return (Math.Round((double)(float)yVal, 4, MidpointRounding.AwayFromZero) ==
@@ -345,7 +345,7 @@ public partial class Network : ICloneable<Network>
         dynamic yVal = float.MinValue;
         var xInd = new FlowIndex { i = 0, j = -1 };
 
-        if (!minimalCostFlow2.MaximalProductEvaluation(FlowVariant.RelativeRelaxed, defaultFlowIndex, SolutionVariant.RelativeRelaxed, out yVal, out xInd))
+        if (!robustMinimalCostFlow.MaximalProductEvaluation(FlowVariant.RelativeRelaxed, defaultFlowIndex, SolutionVariant.RelativeRelaxed, out yVal, out xInd))
             return false;
 
         return (Math.Round((double)(float)yVal, 4, MidpointRounding.AwayFromZero) ==
@@ -363,7 +363,7 @@ public partial class Network : ICloneable<Network>
     {
         int yMax = 0;
 
-        if (!minimalCostFlow2.SumEvaluation(FlowVariant.Maximal, FlowRoundingVariant.Round, defaultFlowIndex, out yMax))
+        if (!robustMinimalCostFlow.SumEvaluation(FlowVariant.Maximal, FlowRoundingVariant.Round, defaultFlowIndex, out yMax))
             return false;
 
         return (yMax == this.yMax);
@@ -387,7 +387,7 @@ public partial class Network : ICloneable<Network>
 
         yCMax = 0;
 
-        if (!minimalCostFlow2.ProductEvaluation(FlowVariant.MaximalCost, FlowRoundingVariant.Round, defaultFlowIndex,
+        if (!robustMinimalCostFlow.ProductEvaluation(FlowVariant.MaximalCost, FlowRoundingVariant.Round, defaultFlowIndex,
             (int)App.XCMax, out yCMax))
             return false;
 
@@ -411,7 +411,7 @@ public partial class Network : ICloneable<Network>
 
         yCMin = 0;
 
-        if (!minimalCostFlow2.ProductEvaluation(FlowVariant.MinimalCost, FlowRoundingVariant.Round, defaultFlowIndex,
+        if (!robustMinimalCostFlow.ProductEvaluation(FlowVariant.MinimalCost, FlowRoundingVariant.Round, defaultFlowIndex,
             (int)App.XCMin, out yCMin))
             return false;
 
@@ -435,7 +435,7 @@ public partial class Network : ICloneable<Network>
 
         yCAvg = 0;
 
-        if (!minimalCostFlow2.ProductEvaluation(FlowVariant.AverageCost, FlowRoundingVariant.Round, defaultFlowIndex,
+        if (!robustMinimalCostFlow.ProductEvaluation(FlowVariant.AverageCost, FlowRoundingVariant.Round, defaultFlowIndex,
             (int)App.XCAvg, out yCAvg))
             return false;
 
@@ -454,13 +454,13 @@ public partial class Network : ICloneable<Network>
         int yC0_1;
 
         // A missing zero-one scenario makes the check fail.
-        if (App.ZeroOneCostFlow == null)
+        if (App.XC0_1 == null)
             return false;
 
         yC0_1 = 0;
 
-        if (!minimalCostFlow2.ProductEvaluation(FlowVariant.ZeroOneCost, FlowRoundingVariant.Round, defaultFlowIndex,
-            (int)App.ZeroOneCostFlow, out yC0_1))
+        if (!robustMinimalCostFlow.ProductEvaluation(FlowVariant.ZeroOneCost, FlowRoundingVariant.Round, defaultFlowIndex,
+            (int)App.XC0_1, out yC0_1))
             return false;
 
         return (yC0_1 == this.ZeroOneCostValue);
@@ -500,11 +500,11 @@ public partial class Network : ICloneable<Network>
     /// <param name="s">The index of the cost vector</param>
     public bool AreOptimalMaximalMinimalAverageZeroOneCostSolutionsAdmissible(int s)
     {
-        // Any nonnegative s is treated as a source scenario. The check passes when there are no
-        // source values or when the source value is zero; otherwise yProd must equal it. Because
+        // Any nonnegative s is treated as a scenario. The check passes when there are no
+        // optimal values z or when the optimal value is zero; otherwise yProd must equal it. Because
         // of this early return, the App.XC… comparisons below are reached only for negative s.
         if (s >= 0)
-            return (SourceValues == null || SourceValues[s] == 0 ? true : yProd == SourceValues[s]);
+            return (z == null || z[s] == 0 ? true : yProd == z[s]);
 
         // A stored value of zero counts as not yet computed and passes.
         if (App.XCMax != null && s == App.XCMax)
@@ -516,7 +516,7 @@ public partial class Network : ICloneable<Network>
         if (App.XCAvg != null && s == App.XCAvg)
             return (AverageCostValue == 0 || yProd == AverageCostValue);
 
-        if (App.ZeroOneCostFlow != null && s == App.ZeroOneCostFlow)
+        if (App.XC0_1 != null && s == App.XC0_1)
             return (ZeroOneCostValue == 0 || yProd == ZeroOneCostValue);
 
         // A negative s that matches no special scenario is not admissible.
@@ -532,10 +532,10 @@ public partial class Network : ICloneable<Network>
     ///   relative exacted solutions, otherwise, <c>false</c></returns>
     public bool IsOptimalSolutionAbsoluteDeviationRelativeExacted()
     {
-        // The check is true as soon as any source value matches any of the three exacted results.
-        // It needs SourceValues to hold at least cardS entries.
+        // The check is true as soon as any optimal value z matches any of the three exacted results.
+        // It needs z to hold at least cardS entries.
         for (int s = 0; s < cardS; s++)
-            if (SourceValues[s] == yAbsEx || SourceValues[s] == yDevEx || SourceValues[s] == relativeExactedSolution)
+            if (z[s] == yAbsEx || z[s] == yDevEx || z[s] == relativeExactedSolution)
                 return true;
 
         return false;
@@ -547,10 +547,10 @@ public partial class Network : ICloneable<Network>
     ///   otherwise, <c>false</c></returns>
     public bool IsOptimalSolutionMaximal()
     {
-        // The maximal check is true if any scenario's source value equals the stored maximal sum.
+        // The maximal check is true if any scenario's optimal value z equals the stored maximal sum.
         // With cardS zero it is false.
         for (int s = 0; s < cardS; s++)
-            if (SourceValues[s] == yMax)
+            if (z[s] == yMax)
                 return true;
 
         return false;
@@ -563,7 +563,7 @@ public partial class Network : ICloneable<Network>
     public bool IsOptimalSolutionMaximalCost()
     {
         for (int s = 0; s < cardS; s++)
-            if (SourceValues[s] == yCMax)
+            if (z[s] == yCMax)
                 return true;
 
         return false;
@@ -577,7 +577,7 @@ public partial class Network : ICloneable<Network>
     {
 
         for (int s = 0; s < cardS; s++)
-            if (SourceValues[s] == yCMin)
+            if (z[s] == yCMin)
                 return true;
 
         return false;
@@ -591,7 +591,7 @@ public partial class Network : ICloneable<Network>
     {
 
         for (int s = 0; s < cardS; s++)
-            if (SourceValues[s] == AverageCostValue)
+            if (z[s] == AverageCostValue)
                 return true;
 
         return false;
@@ -605,7 +605,7 @@ public partial class Network : ICloneable<Network>
     {
 
         for (int s = 0; s < cardS; s++)
-            if (SourceValues[s] == ZeroOneCostValue)
+            if (z[s] == ZeroOneCostValue)
                 return true;
 
         return false;

@@ -115,7 +115,7 @@ public partial class Network : ICloneable<Network>, ICloneable
             if (App.ApToString)
             {
                 if (method == Network.MethodName.SetFlow)
-                    this.log.AppendLine("   FlowVal   = " + this.DefaultFlow.ToString() + ";");
+                    this.log.AppendLine("   FlowVal   = " + this.x.ToString() + ";");
                 if (method == Network.MethodName.SetMaximalFlow)
                     this.log.AppendLine("MaxFlowVal   = " + this.xMax.ToString() + ";");
                 if (method == Network.MethodName.SetMinimalCut)
@@ -167,12 +167,12 @@ public partial class Network : ICloneable<Network>, ICloneable
         public void WriteToConsole() => Console.WriteLine(this.log.ToString());
         /// <summary>
         /// Temporary flows are shown once per row of cardX; unitary flows are shown for each pair
-        /// of cardX and ArcCount. All other variants use the default index (-1, -1).
+        /// of cardX and F. All other variants use the default index (-1, -1).
         /// </summary>
         public void WriteToConsole(FlowVariant xVar, FlowRoundingVariant? xRndVar) { if ((xVar == FlowVariant.Temporary) || (xVar == FlowVariant.TemporaryMutating)) { for (int i = 0; i < this.cardX; i++) {       FlowIndex xInd = new FlowIndex() { i = i, j = -1 }; WriteToConsole(xVar, xRndVar, xInd); } } else
-            if ( xVar == FlowVariant.Unitary)                                          { for (int i = 0; i < this.cardX; i++) { for (int j = 0; j < this.ArcCount; j++) { FlowIndex xInd = new FlowIndex() { i = i, j = j }; WriteToConsole(xVar, xRndVar, xInd); } } } else {                   this.WriteToConsole(xVar, xRndVar, Network.defaultFlowIndex); } }
+            if ( xVar == FlowVariant.Unitary)                                          { for (int i = 0; i < this.cardX; i++) { for (int j = 0; j < this.F; j++) { FlowIndex xInd = new FlowIndex() { i = i, j = j }; WriteToConsole(xVar, xRndVar, xInd); } } } else {                   this.WriteToConsole(xVar, xRndVar, Network.defaultFlowIndex); } }
         public void WriteToConsole(FlowVariant xVar, FlowRoundingVariant? xRndVar, int x) { if ((xVar == FlowVariant.Temporary) || (xVar == FlowVariant.TemporaryMutating)) {       FlowIndex xInd = new FlowIndex() { i = x, j = -1 }; WriteToConsole(xVar, xRndVar, xInd); } else
-            if ( xVar == FlowVariant.Unitary)                                          { for (int j = 0; j < this.ArcCount; j++) { FlowIndex xInd = new FlowIndex() { i = x, j = j }; WriteToConsole(xVar, xRndVar, xInd); } } else {                   this.WriteToConsole(xVar, xRndVar, Network.defaultFlowIndex); } }
+            if ( xVar == FlowVariant.Unitary)                                          { for (int j = 0; j < this.F; j++) { FlowIndex xInd = new FlowIndex() { i = x, j = j }; WriteToConsole(xVar, xRndVar, xInd); } } else {                   this.WriteToConsole(xVar, xRndVar, Network.defaultFlowIndex); } }
         public void WriteToConsole(FlowVariant xVar, FlowRoundingVariant? xRndVar, FlowIndex xInd)
         {
             Console.WriteLine("FlowInd  = [" + xInd.i.ToString() + ", " + xInd.j.ToString() + "];");
@@ -217,7 +217,7 @@ public partial class Network : ICloneable<Network>, ICloneable
             if (App.XCMax != null) Network.Identity--;
             if (App.XCMin != null) Network.Identity--;
             if (App.XCAvg != null) Network.Identity--;
-            if (App.ZeroOneCostFlow != null) Network.Identity--;
+            if (App.XC0_1 != null) Network.Identity--;
             Network.Method = MethodName.GetCPLEXNetworkFlow; Network.Parameters = new string[] { }; Network.Result = true;
 
             CPLEXNetwork NetCPLEX = new CPLEXNetwork(path);

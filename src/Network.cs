@@ -13,17 +13,17 @@ public partial class Network : ICloneable<Network>, ICloneable
     /// <summary> Vertices list </summary>
     private Vertex[] vertices;
     /// <summary> Arcs list </summary>
-    private Arc[] Arcs;
+    private Arc[] arcs;
     /// <summary> Arcs matrix </summary>
     private Arc[,] arcMatrix;
     /// <summary> Random length </summary>
     private int cellWidth;
     /// <summary> Flow value </summary>
-    private int ArcCount;
+    private int F;
     /// <summary> Maximum flow value </summary>
     private int maxF;
     /// <summary> Flow </summary>
-    public int DefaultFlow;
+    public int x;
     /// <summary> Maximum flow </summary>
     private int xMax;
     /// <summary> Minimum capacity </summary>
@@ -54,7 +54,7 @@ public partial class Network : ICloneable<Network>, ICloneable
     private int[,] distances;
     /// <summary> Predecessor matrix </summary>
     private int[,] predecessors;
-    /// <summary> Flow values matrix </summary>
+    /// <summary> Incidence matrix </summary>
     private sbyte[,] incidence;
     /// <summary> Capacity in the scenario of the arcs </summary>
     private int[][][] upperBounds;
@@ -133,7 +133,7 @@ public partial class Network : ICloneable<Network>, ICloneable
     /// <summary> Objective function </summary>
     private object solution;
     /// <summary> Robustness vector </summary>
-    private int[] SourceValues;
+    private int[] z;
     /// <summary> Absolute robustness set </summary>
     private int yAbsAx;
     /// <summary> Absolute robustness flow </summary>
@@ -310,19 +310,19 @@ public partial class Network : ICloneable<Network>, ICloneable
     /// <summary> Handles the minimal cost flow </summary>
     private MinimalCostFlow minimalCostFlow;
     /// <summary> Handles the robust minimal cost flow </summary>
-    private RobustMinimalCostFlow minimalCostFlow2;
+    private RobustMinimalCostFlow robustMinimalCostFlow;
 
     /// <summary>
     /// The array accessors return the internal arrays themselves, so callers can change the
     /// network's state through them.
     /// </summary>
     public Vertex[] Vertices { get { return vertices; } }
-    public Arc[] Arcs2 { get { return Arcs; } }
+    public Arc[] Arcs { get { return arcs; } }
     public Arc[,] ArcMatrix { get { return arcMatrix; } }
     public int _R { get { return cellWidth; } }
-    public int FlowTotal { get { return ArcCount; } }
+    public int FlowTotal { get { return F; } }
     public int _maxF { get { return maxF; } }
-    public int _x { get { return DefaultFlow; } set { DefaultFlow = value; } }
+    public int _x { get { return x; } set { x = value; } }
     public int _xMax { get { return xMax; } set { xMax = value; } }
     public int _uMin { get { return uMin; } set { uMin = value; } }
     public int _cardS { get { return cardS; } }
@@ -377,7 +377,7 @@ public partial class Network : ICloneable<Network>, ICloneable
     public float[][] _XDiv { get { return XDiv; } }
     public int[][] _XRnd { get { return XRnd; } }
     public object _y { get { return solution; } }
-    public int[] _z { get { return SourceValues; } }
+    public int[] _z { get { return z; } }
     public int _yAbsAx { get { return yAbsAx; } }
     public int _yAbsEx { get { return yAbsEx; } }
     public float _yAbsRx { get { return absoluteRelaxedSolution; } }
@@ -469,7 +469,7 @@ public partial class Network : ICloneable<Network>, ICloneable
     public MaximalFlow MaxFlow { get { return maximalFlow; } }
     public MinimalCut MinCut { get { return minimalCut; } }
     public MinimalCostFlow MinCostFlow { get { return minimalCostFlow; } }
-    public RobustMinimalCostFlow RobustCostFlow { get { return minimalCostFlow2; } }
+    public RobustMinimalCostFlow RobustCostFlow { get { return robustMinimalCostFlow; } }
 
     /// <summary>
     /// Builds the instance from a stored model. For the optimum flow values, the optimum robustness
@@ -635,7 +635,7 @@ public partial class Network : ICloneable<Network>, ICloneable
         bool uNull, TimeSpan[] tOpt, TimeSpan tAbsEx, TimeSpan tAbsRx, TimeSpan tDevEx, TimeSpan tDevRx, TimeSpan tRelEx, TimeSpan tRelRx, TimeSpan tMax, TimeSpan tCMax, TimeSpan tCMin, TimeSpan tCAvg, TimeSpan tC0_1)
     {
         this.cellWidth = R;
-        this.ArcCount = F;
+        this.F = F;
         this.maxF = maxF;
         this.cardS = cardS;
         // Both population sizes are raised to at least the scenario count, so every scenario can
@@ -652,7 +652,7 @@ public partial class Network : ICloneable<Network>, ICloneable
             this.cardP++;
         if (App.XCAvg != null)
             this.cardP++;
-        if (App.ZeroOneCostFlow != null)
+        if (App.XC0_1 != null)
             this.cardP++;
         // cardMaxX bounds the per-slot counters below, so it takes the larger of the individual
         // and parent counts after the extra parent slots are added; for example cardN = 5 and
@@ -668,7 +668,7 @@ public partial class Network : ICloneable<Network>, ICloneable
         this.upperBounds = U; this.UMin = UMin; this.costs = C; this.CMax = CMax; this.CMin = CMin; this.CAvg = CAvg; this.C0_1 = C0_1;
         this.XOpt = XOpt; this.XAbsEx = XAbsEx; this.AbsoluteRelaxedFlows = XAbsRx; this.XDevEx = XDevEx; this.DeviationRelaxedFlows = XDevRx; this.RelativeExactedFlows = XRelEx; this.RelativeRelaxedFlows = XRelRx; this.XMax = XMax;
         this.XCMax = XCMax; this.XCMin = XCMin; this.AverageCostFlows = XCAvg; this.ZeroOneCostFlows = XC0_1;
-        this.SourceValues = z; this.yAbsEx = yAbsEx; this.absoluteRelaxedSolution = yAbsRx; this.yAbsOpt = yAbsOpt;
+        this.z = z; this.yAbsEx = yAbsEx; this.absoluteRelaxedSolution = yAbsRx; this.yAbsOpt = yAbsOpt;
         this.yAbsCMax = yAbsCMax; this.yAbsCMin = yAbsCMin; this.yAbsCAvg = yAbsCAvg; this.yAbsC0_1 = yAbsC0_1;
         this.yDevEx = yDevEx; this.deviationRelaxedSolution = yDevRx; this.yDevOpt = yDevOpt;
         this.yDevCMax = yDevCMax; this.yDevCMin = yDevCMin; this.yDevCAvg = yDevCAvg; this.yDevC0_1 = yDevC0_1;
@@ -684,7 +684,7 @@ public partial class Network : ICloneable<Network>, ICloneable
         this.maximalFlow = new MaximalFlow(this);
         this.minimalCut = new MinimalCut(this);
         this.minimalCostFlow = new MinimalCostFlow(this);
-        this.minimalCostFlow2 = new RobustMinimalCostFlow(this);
+        this.robustMinimalCostFlow = new RobustMinimalCostFlow(this);
         // The order matters: arcs are added against the vertex array, and the backward, distance,
         // predecessor and incidence matrices are built from the arcs, so each step relies on the
         // one before.
@@ -847,11 +847,11 @@ public partial class Network : ICloneable<Network>, ICloneable
     /// <param name="kOut"> Ouput parameter with the index of the arc to be added to the array</param>
     private void ResizeOutputArcs(int i, int kOut)
     {
-        // Arcs[kOut] is read from the field, so the arc must already have been added to Arcs
+        // arcs[kOut] is read from the field, so the arc must already have been added to arcs
         // before it is listed here.
         int l = vertices[i].a_out.Length;
         Array.Resize(ref vertices[i].a_out, l + 1);
-        vertices[i].a_out[l] = Arcs[kOut];
+        vertices[i].a_out[l] = arcs[kOut];
     }
 
     /// <summary>
@@ -861,10 +861,10 @@ public partial class Network : ICloneable<Network>, ICloneable
     /// <param name="kIn"> Input parameter with the index of the arc to be added to the array</param>
     private void ResizeInputArcs(int j, int kIn)
     {
-        // As with output arcs, Arcs[kIn] must already exist when this runs.
+        // As with output arcs, arcs[kIn] must already exist when this runs.
         int l = vertices[j].InArcs.Length;
         Array.Resize(ref vertices[j].InArcs, l + 1);
-        vertices[j].InArcs[l] = Arcs[kIn];
+        vertices[j].InArcs[l] = arcs[kIn];
     }
 
     /// <summary>

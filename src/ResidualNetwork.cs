@@ -40,7 +40,7 @@ public class ResidualNetwork
     {
         this.G = G;
         var A = new List<ResidualArc>();
-        foreach (Network.Arc a in G.Arcs2)
+        foreach (Network.Arc a in G.Arcs)
         {
             int x = G.GetFlow(xVar, xRndVar, xInd, a), u = G.GetCapacity(xVar, xInd, a);
             // No flow may enter a source or leave a sink, so such arcs get no forward residual arc.
@@ -54,7 +54,7 @@ public class ResidualNetwork
     {
         this.G = G;
         var A = new List<ResidualArc>();
-        foreach (Network.Arc a in G.Arcs2)
+        foreach (Network.Arc a in G.Arcs)
         {
             int x1 = G.GetFlow(xVar, xRndVar, xInd1, a), x2 = G.GetFlow(xVar, xRndVar, xInd2, a);
             if (x1 < x2) A.Add(new ResidualArc(a, x2 - x1, false));

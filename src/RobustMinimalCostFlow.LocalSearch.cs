@@ -611,7 +611,7 @@ public partial class RobustMinimalCostFlow
     #region whole methods
     #region sum and product evaluations
     /// <summary>
-    /// Sums the flow over Arcs2 with no cost weighting. Always returns true.
+    /// Sums the flow over Arcs with no cost weighting. Always returns true.
     /// </summary>
     public Boolean SumEvaluation(
         Network.FlowVariant xVar,
@@ -621,7 +621,7 @@ public partial class RobustMinimalCostFlow
     {
         ySum = 0;
 
-        foreach (Network.Arc A in network.Arcs2)
+        foreach (Network.Arc A in network.Arcs)
         {
             ySum += network.GetFlow(xVar, xRndVar, xInd, A);
         }
@@ -629,7 +629,7 @@ public partial class RobustMinimalCostFlow
     }
 
     /// <summary>
-    /// Cost of the flow under scenario s over Arcs2. Starts at zero, so an empty arc set gives 0.
+    /// Cost of the flow under scenario s over Arcs. Starts at zero, so an empty arc set gives 0.
     /// Int32 arithmetic is unchecked, so it may wrap on overflow.
     /// </summary>
     public Boolean ProductEvaluation(
@@ -641,7 +641,7 @@ public partial class RobustMinimalCostFlow
     {
         yProd = 0;
 
-        foreach (Network.Arc A in network.Arcs2)
+        foreach (Network.Arc A in network.Arcs)
         {
             yProd += A.GetCost(s) * network.GetFlow(xVar, xRndVar, xInd, A);
         }
@@ -671,9 +671,9 @@ public partial class RobustMinimalCostFlow
 
         for (Int32 s = 0; s < network._cardS; s++)
         {
-            foreach (Network.Arc A in network.Arcs2)
+            foreach (Network.Arc A in network.Arcs)
             {
-                yProd += A.Capacities[s] * network.GetFlow(xVar, xInd, A);
+                yProd += A.Costs[s] * network.GetFlow(xVar, xInd, A);
             }
             // The raw sum is converted through GetSolution using the scenario's _z value before
             // comparison.

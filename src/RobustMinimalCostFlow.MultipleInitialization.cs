@@ -71,7 +71,7 @@ public partial class RobustMinimalCostFlow
       }
     }
 
-    if (App.ZeroOneCostFlow != null)
+    if (App.XC0_1 != null)
     {
       network.GetIntegerFlow_SetIntegerFlow(Network.FlowVariant.ZeroOneCost, Network.FlowVariant.Testing, Network.FlowRoundingVariant.Round, Network._xIndDef, Network._xIndDef);
 
@@ -123,7 +123,7 @@ public partial class RobustMinimalCostFlow
       network.SetMinimalProductSolution(network._yProdCAvg, network._xIndProdCAvg);
     }
 
-    if ((App.ZeroOneCostFlow != null) && (network._yProdC0_1 < network._yProdMin))
+    if ((App.XC0_1 != null) && (network._yProdC0_1 < network._yProdMin))
     {
       network.SetMinimalProductSolution(network._yProdC0_1, network._xIndProdC0_1);
     }

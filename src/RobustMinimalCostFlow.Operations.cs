@@ -314,12 +314,12 @@ public partial class RobustMinimalCostFlow
             network._cardX_S[network._cardX++] = App.XCAvg.Value;
         }
 
-        if (App.ZeroOneCostFlow != null)
+        if (App.XC0_1 != null)
         {
             Network.FlowIndex xIndTemp = new Network.FlowIndex() { i = network._cardX, j = -1 };
             if (!ZeroOneCostInsertion(xIndTemp)) return false;
 
-            network._cardX_S[network._cardX++] = App.ZeroOneCostFlow.Value;
+            network._cardX_S[network._cardX++] = App.XC0_1.Value;
         }
 
         //--> wpisanie rozwiązań optymalnych w miejsca parametrycznych wg ich kolejności

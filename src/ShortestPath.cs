@@ -1071,9 +1071,9 @@ public class ShortestPath
 				else
 				{
 					// Trage den Bogen im Residualnetzwerk im kürzesten Weg ein
-					P.Add(G.Arcs2[currArc]);
+					P.Add(G.Arcs[currArc]);
 
-					t_arc_u = G.GetFlow(xVar, xRndVar, xInd, G.Arcs2[currArc]);
+					t_arc_u = G.GetFlow(xVar, xRndVar, xInd, G.Arcs[currArc]);
 
 					// The path length here is the sum of the GetFlow values, matching the distance
 					// used by the weighted searches; e.g. arcs with 3, 5 and 2 give len 10 and min

@@ -9,11 +9,11 @@ public class FlowTests : Fixture
     // Arcs of the sample, in the order Network numbers them: s-a, s-b, a-t, b-t.
     private static void SetFlow(Network G, Network.FlowVariant xVar, Network.FlowIndex xInd, params int[] x)
     {
-        for (int k = 0; k < x.Length; k++) G.SetFlow(xVar, Network.FlowRoundingVariant.Round, xInd, x[k], ref G.Arcs2[k]);
+        for (int k = 0; k < x.Length; k++) G.SetFlow(xVar, Network.FlowRoundingVariant.Round, xInd, x[k], ref G.Arcs[k]);
     }
 
     private static int[] GetFlow(Network G, Network.FlowVariant xVar, Network.FlowIndex xInd) =>
-        Array.ConvertAll(G.Arcs2, a => G.GetFlow(xVar, Network.FlowRoundingVariant.Round, xInd, a));
+        Array.ConvertAll(G.Arcs, a => G.GetFlow(xVar, Network.FlowRoundingVariant.Round, xInd, a));
 
     private static int Cost(Network G, Network.FlowVariant xVar, Network.FlowIndex xInd, int s)
     {
@@ -138,7 +138,7 @@ public class FlowTests : Fixture
         SetFlow(G, Network.FlowVariant.Temporary, Index(0), 1, 1, 1, 1);
         Assert.True(G.Computing.TemporaryFlowDecomposing(Index(0), 2));
         int[] Unit(int f) => GetFlow(G, Network.FlowVariant.Unitary, new Network.FlowIndex { i = 0, j = f });
-        Assert.Equal(new[] { 1, 1, 1, 1 }, Array.ConvertAll(G.Arcs2, a => Unit(0)[a.Index] + Unit(1)[a.Index]));
+        Assert.Equal(new[] { 1, 1, 1, 1 }, Array.ConvertAll(G.Arcs, a => Unit(0)[a.Index] + Unit(1)[a.Index]));
     }
 
     // With one scenario and no cost flows the population starts from one flow, which has to be
