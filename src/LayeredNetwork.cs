@@ -104,7 +104,7 @@ public class LayeredNetwork
                     // has spare capacity. Spare capacity is uMin minus the current flow, for
                     // example 7 - 4 = 3.
                     if (FindLayeredVertexIndices(vnl.Index, out i_l1, out i_l2) == false && (u = G.Arcs[aOut.Index].uMin - G.GetFlow(xVar, xRndVar, xInd, G.Arcs[aOut.Index])) > 0)
-                        if (G.FindArcIndex(vl.Index, vnl.Index, out j) == true)
+                        if (G.FindArcIndex(vl.Index, vnl.Index, out j))
                         {
                             if (FindLayeredVertexIndex(vnl.Index, V_jTemp, out i_l2) == false)
                             {
@@ -147,7 +147,7 @@ public class LayeredNetwork
                     // A backward residual arc is usable only while the base arc carries flow. Its
                     // capacity equals that flow.
                     if (FindLayeredVertexIndices(vnl.Index, out i_l1, out i_l2) == false && (u = G.GetFlow(xVar, xRndVar, xInd, G.Arcs[aIn.Index])) > 0)
-                        if (G.FindArcIndex(vnl.Index, vl.Index, out j) == true)
+                        if (G.FindArcIndex(vnl.Index, vl.Index, out j))
                         {
                             if (FindLayeredVertexIndex(vnl.Index, V_jTemp, out i_l2) == false)
                             {
@@ -180,8 +180,8 @@ public class LayeredNetwork
             // Once the sink reaches the new layer, every other vertex in that layer is dropped,
             // along with the arcs ending in them. The last layer then holds only the sink.
             vh = G.Vertices[G._cardV - 1];
-            if (FindLayeredVertexIndex(vh.Index, V_jTemp, out i_l2) == true)
-                if (FindLayeredVerticesNot(vh.Index, V_jTemp, out V_jOther) == true)
+            if (FindLayeredVertexIndex(vh.Index, V_jTemp, out i_l2))
+                if (FindLayeredVerticesNot(vh.Index, V_jTemp, out V_jOther))
                 {
                     if (RemoveLayeredVerticesNot(vh.Index, ref V_jTemp, out t))
                     {
@@ -216,7 +216,7 @@ public class LayeredNetwork
 
         // If the sink was never layered, no augmenting path exists, and MaxFlowReached is set to
         // true.
-        if (FindLayeredVertexIndices((v = G.Vertices[G._cardV - 1]).Index, out i_l1, out i_l2) == true)
+        if (FindLayeredVertexIndices((v = G.Vertices[G._cardV - 1]).Index, out i_l1, out i_l2))
         {
             max = false;
             d = d_l;

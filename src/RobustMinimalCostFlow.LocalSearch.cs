@@ -142,12 +142,11 @@ public partial class RobustMinimalCostFlow
             {
                 if (App.Debug)
                 {
-                    String operationName = "InitialCostReducing";
-                    network.AppendToString(operationName, new String[]{
+                    network.AppendToString("InitialCostReducing", new String[]{
                     "FlowVariant." + costReducingVar.ToString(),
                     "FlowIndex[" + temporaryInd.i.ToString() + ", " + temporaryInd.j.ToString() + "]",
-                    "Scenario[" + ((Int32)sInd).ToString() + "]",
-                    "FlowValue[" + ((Int32)x).ToString() + "]"
+                    "Scenario[" + sInd.ToString() + "]",
+                    "FlowValue[" + x.ToString() + "]"
                 });
                 }
 
@@ -208,13 +207,12 @@ public partial class RobustMinimalCostFlow
                 {
                     if (App.Debug)
                     {
-                        String operationName = "TemporaryCostReducing";
-                        network.AppendToString(operationName, new String[]{
+                        network.AppendToString("TemporaryCostReducing", new String[]{
                             "FlowVariant." + costReducingVar.ToString(),
                             "FlowIndex[" + tempCurrInd.i.ToString() + ", " + tempCurrInd.j.ToString() + "]",
                             "TemporaryFlowIndex[" + tempPrevInd.i.ToString() + ", " + tempPrevInd.j.ToString() + "]",
-                             "Scenario[" + ((Int32)sInd).ToString() + "]",
-                             "FlowValue[" + ((Int32)x).ToString() + "]"
+                             "Scenario[" + sInd.ToString() + "]",
+                             "FlowValue[" + x.ToString() + "]"
                         });
                     }
                     network._cardX_S[network._cardX++] = sInd;
@@ -286,8 +284,7 @@ public partial class RobustMinimalCostFlow
 
         if (App.Debug)
         {
-            String operationName = "LocalSearchInitialization";
-            network.AppendToString(operationName, new String[]{
+            network.AppendToString("LocalSearchInitialization", new String[]{
                     "LocalSearchInitializationType." + lsInitType.ToString(),
                     "FlowVariant." + xVar.ToString(),
                     "FlowIndex[" + xInd.i.ToString() + ", " + xInd.j.ToString() + "]",
@@ -308,8 +305,7 @@ public partial class RobustMinimalCostFlow
 
             if (App.Debug)
             {
-                String operationName = "while";
-                network.AppendToString(operationName, new String[]{
+                network.AppendToString("while", new String[]{
                 "i[" + lsKCntr.ToString() + "]",
                 "j[" + lsPCntr.ToString() + "]",
                 "k[" + (lsIterCntr++).ToString() + "]"
@@ -335,8 +331,7 @@ public partial class RobustMinimalCostFlow
 
             if (App.Debug)
             {
-                String operationName = "RobustMinimalCostFlowFindingByCostReducing";
-                network.AppendToString(operationName, new String[]{
+                network.AppendToString("RobustMinimalCostFlowFindingByCostReducing", new String[]{
                     "FlowVariant." + xVar.ToString(),
                     "FlowIndex[" + xInd.i.ToString() + ", " + xInd.j.ToString() + "]",
                     "Flow[" + x.ToString() + "]",
@@ -357,8 +352,7 @@ public partial class RobustMinimalCostFlow
             {
                 if (App.Debug)
                 {
-                    String operationName = "SetMinimalProductSolution";
-                    network.AppendToString(operationName, new String[]{
+                    network.AppendToString("SetMinimalProductSolution", new String[]{
                     "FlowVariant." + costReducingVar.ToString(),
                     "FlowIndex[" + network._xIndProdMin.i.ToString() + ", " + network._xIndProdMin.j.ToString() + "]",
                     "SolutionVariant." + yVar.ToString()

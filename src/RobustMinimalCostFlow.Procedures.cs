@@ -60,7 +60,7 @@ public partial class RobustMinimalCostFlow
         {
             // This global flag is set before each crossing type's runs and read during them, so it
             // has to be set ahead of the inner loops and not inside them.
-            App.XCroOperTypeComp = xCroOperType == FlowCrossingOperationType.FlowComposing ? true : false;
+            App.XCroOperTypeComp = xCroOperType == FlowCrossingOperationType.FlowComposing;
             foreach (FlowMutatingOperationType xMutOperType in Enum.GetValues(typeof(FlowMutatingOperationType)))
             {
                 foreach (FlowMutatingInitializationType xMutInitType in Enum.GetValues(typeof(FlowMutatingInitializationType)))
@@ -326,7 +326,7 @@ public partial class RobustMinimalCostFlow
         // zero. Optimality against the exact value is required only when _cardS is at most 1. An
         // exact value of zero counts as a pass. Any other solution variant, including the relaxed
         // rounding ones, passes only when _cardS > 1.
-        return network.IsFlowFeasible(xVar, xInd, network._x) == true &&
+        return network.IsFlowFeasible(xVar, xInd, network._x) &&
             (network.FlowTotal == 0 || network._x == network.FlowTotal) && // Checks if the rounded relaxed flow is robust minimal-cost flow
             (network._cardS > 1 || // The bypass of optimality checking: if the neighborhood contains more than a single profile vector
             (yVar == Network.SolutionVariant.AbsoluteApproximated ? (network._yAbsEx == 0 || network._yAbsAx == network._yAbsEx) : // The checking of optimality for absolute evaluation
@@ -337,7 +337,7 @@ public partial class RobustMinimalCostFlow
     private bool IsRobustMinimalCostMaximalFlowFeasible(Network.FlowVariant xVar, Network.FlowIndex xInd, Network.SolutionVariant yVar)
     {
         // This is the same rule as the check above, but applied to _xMax against _maxF.
-        return network.IsFlowFeasible(xVar, xInd, network._xMax) == true &&
+        return network.IsFlowFeasible(xVar, xInd, network._xMax) &&
             (network._maxF == 0 || network._xMax == network._maxF) && // Checks if the rounded relaxed flow is robust minimal-cost maximal flow
             (network._cardS > 1 || // The bypass of optimality checking: if the neighborhood contains more than a single profile vector
             (yVar == Network.SolutionVariant.AbsoluteApproximated ? (network._yAbsEx == 0 || network._yAbsAx == network._yAbsEx) : // The checking of optimality for absolute evaluation
