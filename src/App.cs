@@ -231,9 +231,7 @@ public class App
 
         // Enum.ToObject accepts integers that match no declared member, so the result may be
         // undefined for the enum.
-        TEnum enumValue = (TEnum)Enum.ToObject(enumType, intValue);
-
-        return enumValue;
+        return (TEnum)Enum.ToObject(enumType, intValue);
     }
 
     public static TEnum GetEnumValue<TEnum>(string strValue) where TEnum : struct, IConvertible
@@ -248,9 +246,7 @@ public class App
 
     public static int GetRandValue(int minValue, int maxValue)
     {
-        int randValue = random.Next(minValue, maxValue);
-
-        return randValue;
+        return random.Next(minValue, maxValue);
     }
 
     public static int GetRandValue(int minValue, int maxValue, int exValue)
@@ -267,7 +263,7 @@ public class App
 
     internal static void ReadConfiguration()
     {
-        string value = ""; value = ConfigurationManager.AppSettings["Version"];
+        string value = ConfigurationManager.AppSettings["Version"];
         // Convert.ToDecimal uses the current culture, so the decimal separator in the config must
         // match the machine's locale.
         ver = Convert.ToDecimal(value);

@@ -405,7 +405,7 @@ public partial class RobustMinimalCostFlow
         Network.SolutionVariant yVar)
     {
         Boolean populationCostReducingAdded = false,
-            calcIsSucceeded = false;
+            xMut = false;
 
         Int32 lstMutIdx = 0,
             prevVInd,
@@ -441,7 +441,7 @@ public partial class RobustMinimalCostFlow
                 };
                 // A failed operation or insertion just skips this flow; it does not abort
                 // initialisation.
-                if (!LocalSearchOperation(_tempPrevInd, yVar, out calcIsSucceeded)||!calcIsSucceeded)
+                if (!LocalSearchOperation(_tempPrevInd, yVar, out xMut)||!xMut)
                 {
                         continue;
                 }
@@ -468,7 +468,7 @@ public partial class RobustMinimalCostFlow
     private Boolean CostReducingInitialization()
     {
         Boolean populationCostReducingAdded = false,
-            calcIsSucceeded = false;
+            xMut = false;
 
         Int32 lstMutIdx = 0,
             prevVInd,
@@ -500,7 +500,7 @@ public partial class RobustMinimalCostFlow
                     i = network._cardX,
                     j = -1
                 };
-                if (!CostReducingOperation(_tempPrevInd, out calcIsSucceeded)||!calcIsSucceeded)
+                if (!CostReducingOperation(_tempPrevInd, out xMut)||!xMut)
                 {
                     continue;
                 }
@@ -526,7 +526,7 @@ public partial class RobustMinimalCostFlow
     private Boolean FlowPerturbingInitialization()
     {
         Boolean populationCostReducingAdded = false,
-            calcIsSucceeded = false;
+            xMut = false;
 
         Int32 lstMutIdx = 0,
             prevVInd,
@@ -558,7 +558,7 @@ public partial class RobustMinimalCostFlow
                     i = network._cardX,
                     j = -1
                 };
-                if (!FlowPerturbingOperation(_tempPrevInd, out calcIsSucceeded)||!calcIsSucceeded)
+                if (!FlowPerturbingOperation(_tempPrevInd, out xMut)||!xMut)
                 {
                     continue;
                 }

@@ -22,7 +22,7 @@ public partial class RobustMinimalCostFlow
     network._xIndProdC0_1 = new Network.FlowIndex { i = 0, j = -1 }; 
 
     // Only the out value of each search call lands here; this method never reads it.
-    bool generateEquivalentSolutions = false;
+    bool cRed = false;
 
     if (App.XCMax != null)
     {
@@ -32,7 +32,7 @@ public partial class RobustMinimalCostFlow
 
       // A failed search aborts the whole initialization with false, leaving best values from
       // earlier candidates in place.
-      if (!RobustMinimalCostFlowFindingByCostReducing(LocalSearchInitializationType.Random, Network.FlowVariant.Testing, Network.FlowRoundingVariant.Round, Network._xIndDef, yVar, network.FlowTotal, network.FlowTotal, false, out generateEquivalentSolutions)) return false;
+      if (!RobustMinimalCostFlowFindingByCostReducing(LocalSearchInitializationType.Random, Network.FlowVariant.Testing, Network.FlowRoundingVariant.Round, Network._xIndDef, yVar, network.FlowTotal, network.FlowTotal, false, out cRed)) return false;
 
       // The search leaves its result in _yProdMin; <= lets a tie replace the stored result with
       // the latest flow.
@@ -49,7 +49,7 @@ public partial class RobustMinimalCostFlow
     {
       network.GetIntegerFlow_SetIntegerFlow(Network.FlowVariant.MinimalCost, Network.FlowVariant.Testing, Network.FlowRoundingVariant.Round, Network._xIndDef, Network._xIndDef);
 
-      if (!RobustMinimalCostFlowFindingByCostReducing(LocalSearchInitializationType.Random, Network.FlowVariant.Testing, Network.FlowRoundingVariant.Round, Network._xIndDef, yVar, network.FlowTotal, network.FlowTotal, false, out generateEquivalentSolutions)) return false;
+      if (!RobustMinimalCostFlowFindingByCostReducing(LocalSearchInitializationType.Random, Network.FlowVariant.Testing, Network.FlowRoundingVariant.Round, Network._xIndDef, yVar, network.FlowTotal, network.FlowTotal, false, out cRed)) return false;
 
       if (network._yProdMin <= network._yProdCMin)
       {
@@ -62,7 +62,7 @@ public partial class RobustMinimalCostFlow
     {
       network.GetIntegerFlow_SetIntegerFlow(Network.FlowVariant.AverageCost, Network.FlowVariant.Testing, Network.FlowRoundingVariant.Round, Network._xIndDef, Network._xIndDef);
 
-      if (!RobustMinimalCostFlowFindingByCostReducing(LocalSearchInitializationType.Random, Network.FlowVariant.Testing, Network.FlowRoundingVariant.Round, Network._xIndDef, yVar, network.FlowTotal, network.FlowTotal, false, out generateEquivalentSolutions)) return false;
+      if (!RobustMinimalCostFlowFindingByCostReducing(LocalSearchInitializationType.Random, Network.FlowVariant.Testing, Network.FlowRoundingVariant.Round, Network._xIndDef, yVar, network.FlowTotal, network.FlowTotal, false, out cRed)) return false;
 
       if (network._yProdMin <= network._yProdCAvg)
       {
@@ -75,7 +75,7 @@ public partial class RobustMinimalCostFlow
     {
       network.GetIntegerFlow_SetIntegerFlow(Network.FlowVariant.ZeroOneCost, Network.FlowVariant.Testing, Network.FlowRoundingVariant.Round, Network._xIndDef, Network._xIndDef);
 
-      if (!RobustMinimalCostFlowFindingByCostReducing(LocalSearchInitializationType.Random, Network.FlowVariant.Testing, Network.FlowRoundingVariant.Round, Network._xIndDef, yVar, network.FlowTotal, network.FlowTotal, false, out generateEquivalentSolutions)) return false;
+      if (!RobustMinimalCostFlowFindingByCostReducing(LocalSearchInitializationType.Random, Network.FlowVariant.Testing, Network.FlowRoundingVariant.Round, Network._xIndDef, yVar, network.FlowTotal, network.FlowTotal, false, out cRed)) return false;
 
       if (network._yProdMin <= network._yProdC0_1)
       {
@@ -89,11 +89,11 @@ public partial class RobustMinimalCostFlow
     for (int i = 0; i < network._cardS; i++)
     {
       // Scenario i is chosen through the i field; j = -1 as in the defaults above.
-      Network.FlowIndex xIndProdOptCrt = new Network.FlowIndex { i = i, j = -1 };
+      Network.FlowIndex xIndOpt = new Network.FlowIndex { i = i, j = -1 };
 
-      network.GetIntegerFlow_SetIntegerFlow(Network.FlowVariant.Optimal, Network.FlowVariant.Testing, Network.FlowRoundingVariant.Round, xIndProdOptCrt, Network._xIndDef);
+      network.GetIntegerFlow_SetIntegerFlow(Network.FlowVariant.Optimal, Network.FlowVariant.Testing, Network.FlowRoundingVariant.Round, xIndOpt, Network._xIndDef);
 
-      if (!RobustMinimalCostFlowFindingByCostReducing(LocalSearchInitializationType.Random, Network.FlowVariant.Testing, Network.FlowRoundingVariant.Round, Network._xIndDef, yVar, network.FlowTotal, network.FlowTotal, false, out generateEquivalentSolutions)) return false;
+      if (!RobustMinimalCostFlowFindingByCostReducing(LocalSearchInitializationType.Random, Network.FlowVariant.Testing, Network.FlowRoundingVariant.Round, Network._xIndDef, yVar, network.FlowTotal, network.FlowTotal, false, out cRed)) return false;
 
       if (network._yProdMin <= network._yProdOpt)
       {

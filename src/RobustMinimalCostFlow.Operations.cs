@@ -29,7 +29,7 @@ public partial class RobustMinimalCostFlow
         {
             Network.FlowIndex xIndAnl = new Network.FlowIndex() { i = i, j = -1 };
             if (MaximalProductEvaluation(xVar, xIndAnl, yVar, out yProdMax[i], out xIndProdMax[i]))
-                if ((dynamic)yProdMax[i] <= yProdMin)
+                if (yProdMax[i] <= yProdMin)
                 {
                     yProdMin = yProdMax[i];
                     xIndProdMin.i = i;
@@ -39,7 +39,7 @@ public partial class RobustMinimalCostFlow
                         // Under first improvement the search stops as soon as a candidate beats
                         // the network's stored minimum; otherwise the loop runs over all
                         // candidates.
-                        if ((dynamic)yProdMin < network._yProdMin) return yFnd;
+                        if (yProdMin < network._yProdMin) return yFnd;
                     }
                     else if (App.LSType == LocalSearchType.BestImprovement) continue;
                 }

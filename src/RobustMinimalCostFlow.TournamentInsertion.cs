@@ -42,10 +42,10 @@ public partial class RobustMinimalCostFlow
 			// Subset size comes from App.GetSubsetSize over all _cardX flows.
 			if (App.ArrayRandomize(out xInds, network._cardX, App.GetSubsetSize(network._cardX)))
 			{
-				Network.FlowIndex[] xIndsRlx = new Network.FlowIndex[xInds.Length];
-				for (int j = 0; j < xIndsRlx.Length; j++)
-					xIndsRlx[j] = new Network.FlowIndex { i = xInds[j], j = -1 };
-				if (MaximalProductEvaluation(xIndsRlx, Network._xIndDef, yVar, out yProdMax, out xIndProdMax))
+				Network.FlowIndex[] xInda = new Network.FlowIndex[xInds.Length];
+				for (int j = 0; j < xInda.Length; j++)
+					xInda[j] = new Network.FlowIndex { i = xInds[j], j = -1 };
+				if (MaximalProductEvaluation(xInda, Network._xIndDef, yVar, out yProdMax, out xIndProdMax))
 				{
 					//candidate agent(2): maximal product
 					if (yProdMax == network._yProdMin) return true;
