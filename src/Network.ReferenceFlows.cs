@@ -239,12 +239,12 @@ public partial class Network : ICloneable<Network>
     public static bool SetOptimalFlow(ref Network G)
     {
         // Both arrays are reallocated before solving, so results from an earlier run are lost even
-        // if this run fails on the first source.
+        // if this run fails on the first scenario.
         G.z = new int[G.cardS];
         G.tOpt = new TimeSpan[G.cardS];
 
         var mink = new MinimalCostFlow(G);
-        // Each source k is solved into its own Optimal slot through xInd.i = k; a failure stops
+        // Each scenario k is solved into its own Optimal slot through xInd.i = k; a failure stops
         // the loop, leaving later entries of z at zero and of tOpt at the default time
         // span.
         for (int k = 0; k < G.cardS; k++)

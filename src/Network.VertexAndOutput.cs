@@ -226,40 +226,39 @@ public partial class Network : ICloneable<Network>, ICloneable
                 Network G = new Network(NetCPLEX);
 
                 // Compute Network's flows
-                bool _ = true;
-                _ &= G.GetCPLEXNetworkFlow(SolutionVariant.AbsoluteExacted, G.yAbsEx, G.tAbsEx);
-                _ &= G.GetCPLEXNetworkFlow(SolutionVariant.DeviationExacted, G.yDevEx, G.tDevEx);
-                _ &= G.GetCPLEXNetworkFlow(SolutionVariant.RelativeExacted, G.relativeExactedSolution, G.relativeExactTime);
-                _ &= G.GetCPLEXNetworkFlow(SolutionVariant.AbsoluteRelaxed, G.absoluteRelaxedSolution, G.tAbsRx);
-                _ &= G.GetCPLEXNetworkFlow(SolutionVariant.DeviationRelaxed, G.deviationRelaxedSolution, G.deviationRelaxedTime);
-                _ &= G.GetCPLEXNetworkFlow(SolutionVariant.RelativeRelaxed, G.relativeRelaxedSolution, G.relativeRelaxedTime);
-                bool _opt = true;
+                G.GetCPLEXNetworkFlow(SolutionVariant.AbsoluteExacted, G.yAbsEx, G.tAbsEx);
+                G.GetCPLEXNetworkFlow(SolutionVariant.DeviationExacted, G.yDevEx, G.tDevEx);
+                G.GetCPLEXNetworkFlow(SolutionVariant.RelativeExacted, G.relativeExactedSolution, G.relativeExactTime);
+                G.GetCPLEXNetworkFlow(SolutionVariant.AbsoluteRelaxed, G.absoluteRelaxedSolution, G.tAbsRx);
+                G.GetCPLEXNetworkFlow(SolutionVariant.DeviationRelaxed, G.deviationRelaxedSolution, G.deviationRelaxedTime);
+                G.GetCPLEXNetworkFlow(SolutionVariant.RelativeRelaxed, G.relativeRelaxedSolution, G.relativeRelaxedTime);
+                bool feasible = true;
 
                 // Compute Network's optimal flows
-                _opt &= (bool)G.GetNetworkFlow(SolutionVariant.AbsoluteOptimal, G.GetOptimalFlowMinimalRobustCost(SolutionVariant.AbsoluteOptimal), TimeSpan.Zero);
-                _opt &= (bool)G.GetNetworkFlow(SolutionVariant.DeviationOptimal, G.GetOptimalFlowMinimalRobustCost(SolutionVariant.DeviationOptimal), TimeSpan.Zero);
-                _opt &= (bool)G.GetNetworkFlow(SolutionVariant.RelativeOptimal, G.GetOptimalFlowMinimalRobustCost(SolutionVariant.RelativeOptimal), TimeSpan.Zero);
+                feasible &= G.GetNetworkFlow(SolutionVariant.AbsoluteOptimal, G.GetOptimalFlowMinimalRobustCost(SolutionVariant.AbsoluteOptimal), TimeSpan.Zero);
+                feasible &= G.GetNetworkFlow(SolutionVariant.DeviationOptimal, G.GetOptimalFlowMinimalRobustCost(SolutionVariant.DeviationOptimal), TimeSpan.Zero);
+                feasible &= G.GetNetworkFlow(SolutionVariant.RelativeOptimal, G.GetOptimalFlowMinimalRobustCost(SolutionVariant.RelativeOptimal), TimeSpan.Zero);
 
                 // Compute Network's exact robust flows
-                _opt &= G.GetNetworkFlow(SolutionVariant.AbsoluteMaximalCost, G.yAbsCMax, TimeSpan.Zero);
-                _opt &= G.GetNetworkFlow(SolutionVariant.DeviationMaximalCost, G.yDevCMax, TimeSpan.Zero);
-                _opt &= G.GetNetworkFlow(SolutionVariant.RelativeMaximalCost, G.yRelCMax, TimeSpan.Zero);
-                _opt &= G.GetNetworkFlow(SolutionVariant.AbsoluteMinimalCost, G.yAbsCMin, TimeSpan.Zero);
-                _opt &= G.GetNetworkFlow(SolutionVariant.DeviationMinimalCost, G.yDevCMin, TimeSpan.Zero);
-                _opt &= G.GetNetworkFlow(SolutionVariant.RelativeMinimalCost, G.yRelCMin, TimeSpan.Zero);
-                _opt &= G.GetNetworkFlow(SolutionVariant.AbsoluteAverageCost, G.yAbsCAvg, TimeSpan.Zero);
-                _opt &= G.GetNetworkFlow(SolutionVariant.DeviationAverageCost, G.yDevCAvg, TimeSpan.Zero);
-                _opt &= G.GetNetworkFlow(SolutionVariant.RelativeAverageCost, G.relativeAverageCostSolution, TimeSpan.Zero);
-                _opt &= G.GetNetworkFlow(SolutionVariant.AbsoluteZeroOneCost, G.yAbsC0_1, TimeSpan.Zero);
-                _opt &= G.GetNetworkFlow(SolutionVariant.DeviationZeroOneCost, G.yDevC0_1, TimeSpan.Zero);
-                _opt &= G.GetNetworkFlow(SolutionVariant.RelativeZeroOneCost, G.relativeZeroOneCostSolution, TimeSpan.Zero);
+                feasible &= G.GetNetworkFlow(SolutionVariant.AbsoluteMaximalCost, G.yAbsCMax, TimeSpan.Zero);
+                feasible &= G.GetNetworkFlow(SolutionVariant.DeviationMaximalCost, G.yDevCMax, TimeSpan.Zero);
+                feasible &= G.GetNetworkFlow(SolutionVariant.RelativeMaximalCost, G.yRelCMax, TimeSpan.Zero);
+                feasible &= G.GetNetworkFlow(SolutionVariant.AbsoluteMinimalCost, G.yAbsCMin, TimeSpan.Zero);
+                feasible &= G.GetNetworkFlow(SolutionVariant.DeviationMinimalCost, G.yDevCMin, TimeSpan.Zero);
+                feasible &= G.GetNetworkFlow(SolutionVariant.RelativeMinimalCost, G.yRelCMin, TimeSpan.Zero);
+                feasible &= G.GetNetworkFlow(SolutionVariant.AbsoluteAverageCost, G.yAbsCAvg, TimeSpan.Zero);
+                feasible &= G.GetNetworkFlow(SolutionVariant.DeviationAverageCost, G.yDevCAvg, TimeSpan.Zero);
+                feasible &= G.GetNetworkFlow(SolutionVariant.RelativeAverageCost, G.relativeAverageCostSolution, TimeSpan.Zero);
+                feasible &= G.GetNetworkFlow(SolutionVariant.AbsoluteZeroOneCost, G.yAbsC0_1, TimeSpan.Zero);
+                feasible &= G.GetNetworkFlow(SolutionVariant.DeviationZeroOneCost, G.yDevC0_1, TimeSpan.Zero);
+                feasible &= G.GetNetworkFlow(SolutionVariant.RelativeZeroOneCost, G.relativeZeroOneCostSolution, TimeSpan.Zero);
 
                 // Compute Network's robust minimal cost flow
-                _opt &= new RobustMinimalCostFlow(G).GetRobustMinimalCostFlow(NetCPLEX.FlowVal == NetCPLEX.FlowValMax);
+                feasible &= new RobustMinimalCostFlow(G).GetRobustMinimalCostFlow(NetCPLEX.FlowVal == NetCPLEX.FlowValMax);
                 
                 // Output is written only after every check has run, so the log holds all of them.
                 WriteNetwork(G);
-                return _opt;
+                return feasible;
             }
             return false;
         }
