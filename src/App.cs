@@ -286,38 +286,38 @@ public class App
         value = ConfigurationManager.AppSettings["SubpopulationCardinality"];
         // An empty or absent value leaves the setting null, meaning unset. A malformed number
         // throws during start-up.
-        spCard = string.IsNullOrEmpty(value) ? (int?)null : Convert.ToInt32(value);
+        spCard = string.IsNullOrEmpty(value) ? null : Convert.ToInt32(value);
 
         value = ConfigurationManager.AppSettings["LocalSearchIterations"];
-        lsIter = string.IsNullOrEmpty(value) ? (int?)null : Convert.ToInt32(value);
+        lsIter = string.IsNullOrEmpty(value) ? null : Convert.ToInt32(value);
 
         value = ConfigurationManager.AppSettings["EvolutionIterations"];
-        evoIter = string.IsNullOrEmpty(value) ? (int?)null : Convert.ToInt32(value);
+        evoIter = string.IsNullOrEmpty(value) ? null : Convert.ToInt32(value);
 
         value = ConfigurationManager.AppSettings["MutationProbability"];
-        mutProb = string.IsNullOrEmpty(value) ? (int?)null : Convert.ToInt32(value);
+        mutProb = string.IsNullOrEmpty(value) ? null : Convert.ToInt32(value);
 
         value = ConfigurationManager.AppSettings["SolutionRepetitions"];
-        yRep = string.IsNullOrEmpty(value) ? (int?)null : Convert.ToInt32(value);
+        yRep = string.IsNullOrEmpty(value) ? null : Convert.ToInt32(value);
 
         value = ConfigurationManager.AppSettings["SolutionSimilarity"];
         // Parsed with the current culture, like the version value.
-        ySim = string.IsNullOrEmpty(value) ? (float?)null : Convert.ToSingle(value);
+        ySim = string.IsNullOrEmpty(value) ? null : Convert.ToSingle(value);
 
         value = ConfigurationManager.AppSettings["SolutionVariability"];
-        yVar = string.IsNullOrEmpty(value) ? (int?)null : Convert.ToInt32(value);
+        yVar = string.IsNullOrEmpty(value) ? null : Convert.ToInt32(value);
 
         value = ConfigurationManager.AppSettings["MaximalCostFlow"];
-        xCMax = string.IsNullOrEmpty(value) ? (int?)null : Convert.ToInt32(value);
+        xCMax = string.IsNullOrEmpty(value) ? null : Convert.ToInt32(value);
 
         value = ConfigurationManager.AppSettings["MinimalCostFlow"];
-        xCMin = string.IsNullOrEmpty(value) ? (int?)null : Convert.ToInt32(value);
+        xCMin = string.IsNullOrEmpty(value) ? null : Convert.ToInt32(value);
 
         value = ConfigurationManager.AppSettings["AverageCostFlow"];
-        xCAvg = string.IsNullOrEmpty(value) ? (int?)null : Convert.ToInt32(value);
+        xCAvg = string.IsNullOrEmpty(value) ? null : Convert.ToInt32(value);
 
         value = ConfigurationManager.AppSettings["ZeroOneCostFlow"];
-        xC0_1 = string.IsNullOrEmpty(value) ? (int?)null : Convert.ToInt32(value);
+        xC0_1 = string.IsNullOrEmpty(value) ? null : Convert.ToInt32(value);
 
         value = ConfigurationManager.AppSettings["MaximalFlowAlgorithm"];
         maxFlowAlg = GetEnumValue<MaximalFlow.Algorithm>(value);

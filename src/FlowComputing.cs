@@ -385,7 +385,7 @@ public class FlowComputing
                 xIndUnit1.j = arrayA1[b0];
                 // When only one unit of flow is still missing, the second unit flow is dropped
                 // (index -1), so the sum can add at most one more unit and cannot pass maxF.
-                xIndUnit2.j = (F == maxF - 1) ? -1 : (int)arrayA2[b0];
+                xIndUnit2.j = (F == maxF - 1) ? -1 : arrayA2[b0];
                 if (ComposingAndUnitaryFlowSumming(xIndUnit1, xIndUnit2, out xf))
                 {
                     G.GetIntegerFlow_SetIntegerFlow(Network.FlowVariant.Summing, Network.FlowVariant.Composing, Network.FlowRoundingVariant.Round, Network._xIndDef, Network._xIndDef);
@@ -560,7 +560,7 @@ public class FlowComputing
             xSum = G.GetFlow(xVar, xRndVar, xInd, G.Arcs[i]);
             // The arc flow is split into n parts as a float. For example, 5 units with n = 2 give
             // 2.5 on that arc.
-            val = (float)xSum / (float)n;
+            val = (float)xSum / n;
             G.SetFlow(Network.FlowVariant.Dividing, xRndVar, Network._xIndDef, val, ref G.Arcs[i]);
             F = F + (G.Vertices[G.Arcs[i].TailNode].src ? val : 0);
         }
@@ -581,7 +581,7 @@ public class FlowComputing
         {
             for (int j = 0; j < xCard; j++)
                 xSum += G.GetFlow(xVar, xRndVar, xInda[j], G.Arcs[i]);
-            val = (float)xSum / (float)xCard;
+            val = (float)xSum / xCard;
             G.SetFlow(Network.FlowVariant.Summing, Network._xIndDef, xSum, ref G.Arcs[i]);
             G.SetFlow(Network.FlowVariant.Dividing, xRndVar, Network._xIndDef, val, ref G.Arcs[i]);
             F = F + (G.Vertices[G.Arcs[i].TailNode].src ? val : 0);
@@ -608,7 +608,7 @@ public class FlowComputing
         {
             for (int j = 0; j < xCard; j++)
                 xSum += G.Arcs[i].xOpt[j];
-            val = (float)xSum / (float)xCard;
+            val = (float)xSum / xCard;
             G.Arcs[i].xSum = xSum;
             G.Arcs[i].xDiv = val;
             F = F + (G.Vertices[G.Arcs[i].TailNode].src ? val : 0);
@@ -635,7 +635,7 @@ public class FlowComputing
                 xSum += G.Arcs[i].xTemp[xIndTemp1.i];
             if (xIndTemp2.i >= 0)
                 xSum += G.Arcs[i].xTemp[xIndTemp2.i];
-            val = (float)xSum / (float)xCard;
+            val = (float)xSum / xCard;
             G.Arcs[i].xSum = xSum;
             G.Arcs[i].xDiv = val;
             F = F + (G.Vertices[G.Arcs[i].TailNode].src ? val : 0);

@@ -157,7 +157,7 @@ using System.Windows.Forms;
                 default: a.Flow += x; break;
                 // Clamped to uMin. Example: FloatFlow 7.5, uMin 8, x 2 gives 9.5, which is stored
                 // as 8.
-                case FlowVariant.Float: a.FloatFlow += x; if (a.FloatFlow > a.uMin) a.FloatFlow = (float)a.uMin; break;
+                case FlowVariant.Float: a.FloatFlow += x; if (a.FloatFlow > a.uMin) a.FloatFlow = a.uMin; break;
                 case FlowVariant.Integer: a.IntegerFlow += x; break;
                 case FlowVariant.Initial: a.xInit += x; break;
                 // A negative index makes this a no-op and not an error.
@@ -187,7 +187,7 @@ using System.Windows.Forms;
                 case FlowVariant.Decomposing: if (xInd.j >= 0) a.DecomposingFlow[xInd.j] += x; break;
                 case FlowVariant.Summing: a.xSum += x; break;
                 // Same upper clamp to uMin as Float.
-                case FlowVariant.Dividing: a.xDiv += x; if (a.xDiv > a.uMin) a.xDiv = (float)a.uMin; break;
+                case FlowVariant.Dividing: a.xDiv += x; if (a.xDiv > a.uMin) a.xDiv = a.uMin; break;
                 case FlowVariant.Rounding: a.xRnd += x; break;
             }
         }

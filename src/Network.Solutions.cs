@@ -271,7 +271,7 @@ public partial class Network : ICloneable<Network>
         // 1.23449 and 1.2345 both round to 1.2345. Values that straddle a rounding boundary can
         // still differ.
         return (Math.Round((double)(float)yVal, 4, MidpointRounding.AwayFromZero) ==
-                Math.Round((double)absoluteRelaxedSolution, 4, MidpointRounding.AwayFromZero));
+                Math.Round(absoluteRelaxedSolution, 4, MidpointRounding.AwayFromZero));
     }
 
     /// <summary>Determines whether the network is admissible to the deviation exacted solutions,
@@ -311,7 +311,7 @@ public partial class Network : ICloneable<Network>
             return false;
 
         return (Math.Round((double)(float)yVal, 4, MidpointRounding.AwayFromZero) ==
-                    Math.Round((double)deviationRelaxedSolution, 4, MidpointRounding.AwayFromZero));
+                    Math.Round(deviationRelaxedSolution, 4, MidpointRounding.AwayFromZero));
     }
 
     /// <summary>Determines whether the network is admissible to the relative exacted solutions,
@@ -330,7 +330,7 @@ public partial class Network : ICloneable<Network>
             return false;
         
         return (Math.Round((double)(float)yVal, 4, MidpointRounding.AwayFromZero) ==
-                Math.Round((double)relativeExactedSolution, 4, MidpointRounding.AwayFromZero));
+                Math.Round(relativeExactedSolution, 4, MidpointRounding.AwayFromZero));
     }
 
     /// <summary>Determines whether the network is admissible to the relative relaxed solutions,
@@ -349,7 +349,7 @@ public partial class Network : ICloneable<Network>
             return false;
 
         return (Math.Round((double)(float)yVal, 4, MidpointRounding.AwayFromZero) ==
-                Math.Round((double)relativeRelaxedSolution, 4, MidpointRounding.AwayFromZero));
+                Math.Round(relativeRelaxedSolution, 4, MidpointRounding.AwayFromZero));
     }
 
     /// <summary>Determines whether the network is admissible to the maximal solutions,
