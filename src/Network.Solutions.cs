@@ -150,25 +150,25 @@ public partial class Network : ICloneable<Network>
     /// <param name="xNull">Whether a null flow is allowed</param>
     public bool SetMinimalProductSolution(FlowVariant xVar, FlowIndex xInd, SolutionVariant yVar, bool xNull)
     {
-        var yProdR = new object[cardMaxX];
-        var xIndProdR = new FlowIndex[cardMaxX];
+        var yProdMaxa = new object[cardMaxX];
+        var xIndProdMaxa = new FlowIndex[cardMaxX];
 
         // The start value is the largest value of the result type. The evaluation's out parameter
         // replaces it before it is read.
-        dynamic yProdMax = yVar == SolutionVariant.RelativeApproximated ? float.MaxValue : int.MaxValue;
-        var xIndProdMax = new FlowIndex { i = 0, j = -1 };
+        dynamic yProdMinEval = yVar == SolutionVariant.RelativeApproximated ? float.MaxValue : int.MaxValue;
+        var xIndProdMinEval = new FlowIndex { i = 0, j = -1 };
 
-        if (robustMinimalCostFlow.MinimalProductEvaluation(xVar, yVar, out yProdR, out xIndProdR, out yProdMax, out xIndProdMax))
+        if (robustMinimalCostFlow.MinimalProductEvaluation(xVar, yVar, out yProdMaxa, out xIndProdMaxa, out yProdMinEval, out xIndProdMinEval))
         {
             // A result above the stored minimal product is rejected unless null flows are allowed.
             // In that case nothing is stored and false is returned. A failed evaluation still
             // returns true and leaves the stored minimum unchanged.
-            if (yProdMax > yProdMin && !xNull)
+            if (yProdMinEval > yProdMin && !xNull)
                 return false;
 
             // This overload stores the evaluated value as the new minimal product together with
             // its index.
-            SetMinimalProductSolution(yProdMax, xIndProdMax);
+            SetMinimalProductSolution(yProdMinEval, xIndProdMinEval);
         }
 
         return true;
