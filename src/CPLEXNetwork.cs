@@ -863,7 +863,7 @@ public class CPLEXNetwork
     /// </summary>
     private void SetLayers()
     {
-        int vertex = 0, verticesNum2 = verticesNum, layerLen = 0, layerInc = 1, layersNum = 0;
+        int vertex = 0, layerIncMax = verticesNum, layerLen = 0, layerInc = 1, layersNum = 0;
         while (layerLen != verticesNum)
         {
             ResizeLayers(vertex, layerInc, layersNum, ref layers);
@@ -871,11 +871,11 @@ public class CPLEXNetwork
 
             // Two vertices are held back from the remaining count, leaving room for the sink
             // layer.
-            verticesNum2 = vertex >= verticesNum - 1 ? 1 : Math.Min(layersWid ?? int.MaxValue, verticesNum - layerLen - 2);
-            layerInc = vertex >= verticesNum - 1 ? 1 : layersWid == null ? random.Next(2, verticesNum2 + 1) : verticesNum2;
+            layerIncMax = vertex >= verticesNum - 1 ? 1 : Math.Min(layersWid ?? int.MaxValue, verticesNum - layerLen - 2);
+            layerInc = vertex >= verticesNum - 1 ? 1 : layersWid == null ? random.Next(2, layerIncMax + 1) : layerIncMax;
             // With a random width, a width one short of the remaining bound is widened to the full
             // bound.
-            layerInc = layerInc == verticesNum2 - 1 && layersWid == null ? verticesNum2 : layerInc;
+            layerInc = layerInc == layerIncMax - 1 && layersWid == null ? layerIncMax : layerInc;
 
             layerLen += layerInc;
             layersNum++;
@@ -904,7 +904,7 @@ public class CPLEXNetwork
     /// </summary>
     private int[][] GetLayeredMatrix()
     {
-        int[][] zeroMatrix = GetZeroedMatrix();
+        int[][] layeredMatrix = GetZeroedMatrix();
         int vertex1 = 0, vertex2 = 0;
         for (int i = 0; i < layers.Length - 1; i++)
         {
@@ -918,12 +918,12 @@ public class CPLEXNetwork
                     // The draw from 1..100 keeps an arc with probability randomPer percent;
                     // randomPer 100 keeps every arc. A kept arc gets a value from 1 to randomVal -
                     // 1, so it is never 0.
-                    zeroMatrix[vertex1][vertex2] = randomPer < random.Next(1, 101) ? 0 :
+                    layeredMatrix[vertex1][vertex2] = randomPer < random.Next(1, 101) ? 0 :
                         random.Next(1, randomVal);
                 }
             }
         }
-        return zeroMatrix;
+        return layeredMatrix;
     }
     /// <summary>
     /// Compute arcs number of the network.
