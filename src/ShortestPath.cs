@@ -760,7 +760,7 @@ public class ShortestPath
 				// Schaue, ob die Distanzmarke konsolidiert wurde
 				if (v.Label.dist == int.MaxValue || v.Label.temp < v.Label.dist)
 				{
-					G.Vertices[v.Index].Label.pred = v.Label.pred = v.Label.pred;
+					G.Vertices[v.Index].Label.pred = v.Label.pred;
 
 					G.Vertices[v.Index].Label.dist = v.Label.dist = v.Label.temp;
 				}
@@ -841,9 +841,9 @@ public class ShortestPath
 				// Schaue, ob die Distanzmarke konsolidiert wurde
 				if (v.Label.dist == int.MaxValue || v.Label.temp < v.Label.dist)
 				{
-					G.Vertices[v.Index].Label.back = v.Label.back = v.Label.back;
+					G.Vertices[v.Index].Label.back = v.Label.back;
 
-					G.Vertices[v.Index].Label.pred = v.Label.pred = v.Label.pred;
+					G.Vertices[v.Index].Label.pred = v.Label.pred;
 
 					G.Vertices[v.Index].Label.dist = v.Label.dist = v.Label.temp;
 				}
@@ -928,7 +928,7 @@ public class ShortestPath
 
 				if (v.Label.dist == int.MaxValue || v.Label.temp < v.Label.dist)
 				{
-					G.Vertices[v.Index].Label.pred = v.Label.pred = v.Label.pred;
+					G.Vertices[v.Index].Label.pred = v.Label.pred;
 
 					G.Vertices[v.Index].Label.dist = v.Label.dist = v.Label.temp;
 
@@ -1023,9 +1023,9 @@ public class ShortestPath
 				// Schaue, ob die Distanzmarke konsolidiert wurde
 				if (v.Label.dist == int.MaxValue || v.Label.temp < v.Label.dist)
 				{
-					G.Vertices[v.Index].Label.back = v.Label.back = v.Label.back;
+					G.Vertices[v.Index].Label.back = v.Label.back;
 
-					G.Vertices[v.Index].Label.pred = v.Label.pred = v.Label.pred;
+					G.Vertices[v.Index].Label.pred = v.Label.pred;
 
 					G.Vertices[v.Index].Label.dist = v.Label.dist = v.Label.temp;
 
